@@ -1,0 +1,58 @@
+using UnityEngine;
+
+public class ButtonLevelScreen : MonoBehaviour {
+
+	public GameObject levels;
+	public bool isEnableMove = true;
+	/// <summary>
+	/// Static, so the page index survives scene reloads; it is clamped to 0..3 and each step shifts
+	/// the level strip 10 units, e.g. i = 2 moves it to x = -20.
+	/// </summary>
+	public static float i = 0;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	void OnMouseDown(){
+		if (isEnableMove && gameObject.name == "btnLeft") {
+			// INDEX decreases even when i is already clamped at 0, so the two counters can drift
+			// apart.
+			GameContext.INDEX--;
+			i--;
+			if(i <= 0)
+				i = 0;
+			iTween.MoveTo(levels,iTween.Hash(
+				"x",(float)(-i * 10),
+				"time",0.5f,
+				"oncomplete","FinishMove",
+				"easetype",iTween.EaseType.linear,
+				"oncompletetarget",gameObject));
+			// Input stays locked until iTween calls FinishMove on this object, which stops presses
+			// from stacking while the strip is moving.
+			isEnableMove = false;
+		}
+		else if(isEnableMove && gameObject.name == "btnRight"){
+			MoveRight();
+		}
+		Debug.Log(i);
+	}
+
+	public void MoveRight(){
+		GameContext.INDEX++;
+		i ++;
+		if(i >= 3)
+			i = 3;
+		iTween.MoveTo(levels,iTween.Hash(
+			"x",(float)(-i * 10),
+			"time",0.5f,
+			"oncomplete","FinishMove",
+			"easetype",iTween.EaseType.linear,
+			"oncompletetarget",gameObject));
+		isEnableMove = false;
+	}
+	void FinishMove(){
+		isEnableMove = true;
+	}
+}

@@ -1,0 +1,115 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// Each frame, places the selected tile on every touched background cell and saves the whole grid
+/// to PlayerPrefs.
+/// </summary>
+public class Draw : MonoBehaviour {
+	private InitUserMap touch;
+	public GameObject[] listItem;
+	public GameObject BOSS;
+	public Transform posBoss;
+	public int e,f;
+	
+	private IList<GameObject> listOBj;
+	
+	void Start ()
+	{
+        GameObject tmp_boss = GameObject.Instantiate(BOSS, posBoss.position, posBoss.rotation) as GameObject;
+
+		listOBj = new List<GameObject>();
+		touch = GameObject.Find("Main Camera").GetComponent<InitUserMap>();
+		
+	}
+	
+	void Update(){
+
+		// The result is discarded; the call has no effect here unless the conversion has side
+		// effects.
+		Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap);
+		
+		
+		listOBj = touch.touchList;
+		
+		
+		// a and b come from the last cell that was hit, so every object in the list is written to
+		// that same grid cell.
+		e= touch.a;
+		f= touch.b;
+		if(listOBj != null){
+			
+			foreach(GameObject obj in listOBj){
+				
+				// Tile codes written to the matrix: brick 1, water 2, grass 3, stone 4, dust 6; 0
+				// means empty. listItem is ordered brick, stone, grass, dust, water.
+				switch(PlayerPrefs.GetString("contrucstor")){
+				case "brick":
+					GameObject tmp1 = Instantiate(listItem[0], obj.transform.position, obj.transform.rotation) as GameObject;
+					tmp1.name = "brick"+e+" "+f;
+					UserLevelMap.SetValueMatrix(e,f,1);
+
+					// Flattens the grid to text, e.g. 0,0,1,... with one entry per cell, and saves
+					// it on each placement.
+					string abc = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
+					Debug.Log("matrix: "+abc);
+					PlayerPrefs.SetString("UserMap",abc);
+					PlayerPrefs.Save();
+					break;
+				case "grass":
+					GameObject tmp2 = Instantiate(listItem[2], obj.transform.position, obj.transform.rotation) as GameObject;
+					tmp2.name = "grass"+e+" "+f;
+					UserLevelMap.SetValueMatrix(e,f,3);
+
+					string abc2 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
+					PlayerPrefs.SetString("UserMap",abc2);
+					Debug.Log("matrix2: "+abc2);
+					PlayerPrefs.Save();
+					break;
+				case "stone":
+					GameObject tmp3 = Instantiate(listItem[1], obj.transform.position, obj.transform.rotation) as GameObject;
+					tmp3.name = "stone"+e+" "+f;
+					UserLevelMap.SetValueMatrix(e,f,4);
+
+					string abc3 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
+					PlayerPrefs.SetString("UserMap",abc3);
+					Debug.Log("matrix3: "+abc3);
+					PlayerPrefs.Save();
+					break;
+				case "water":
+					GameObject tmp4 = Instantiate(listItem[4], obj.transform.position, obj.transform.rotation) as GameObject;
+					tmp4.name = "water"+e+" "+f;
+					UserLevelMap.SetValueMatrix(e,f,2);
+
+					string abc4 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
+					PlayerPrefs.SetString("UserMap",abc4);
+					Debug.Log("matrix4: "+abc4);
+					PlayerPrefs.Save();
+					break;
+				case "dust":
+					GameObject tmp5 = Instantiate(listItem[3], obj.transform.position, obj.transform.rotation) as GameObject;
+					tmp5.name = "dust"+e+" "+f;
+					UserLevelMap.SetValueMatrix(e,f,6);
+
+					string abc5 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray());
+					PlayerPrefs.SetString("UserMap",abc5);
+					Debug.Log("matrix5: "+abc5);
+					PlayerPrefs.Save();
+					break;
+				default:
+					break;
+				}
+			
+			}
+		}
+		
+		
+		// touchList is the same list object as touch.touchList, so this also clears the editor's
+		// touch list and stops a tile from being placed twice.
+		listOBj.Clear();
+	
+	
+	}
+}

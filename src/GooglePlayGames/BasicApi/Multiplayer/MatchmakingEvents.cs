@@ -1,0 +1,10 @@
+namespace GooglePlayGames.BasicApi.Multiplayer
+{
+    using GooglePlayGames.BasicApi;
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Receives a turn-based match plus a flag on whether to launch it automatically.
+    /// </summary>
+    public delegate void MatchDelegate(TurnBasedMatch match, bool shouldAutoLaunch);
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class setPosJoystick : MonoBehaviour {
+	private EasyJoystick ej;
+	
+	// Use this for initialization
+	void Start () {
+		ej = GetComponent<EasyJoystick>();
+		
+		
+		// Scales a 960-wide layout offset to 640 wide; e.g. x = 90 gives 60.
+		float ratio = 640.0f / 960.0f;
+		float posX = ej.JoystickPositionOffset.x * ratio;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
