@@ -25,6 +25,7 @@ public class ControlDoor : MonoBehaviour {
 		// each frame.
 		if (GameContext.IS_GAME_OVER || GameContext.IS_WIN) {
 			button1.SetActive (true);
+			button2.SetActive (true);
 			button3.SetActive (true);
 			CloseDoor ();
 		}

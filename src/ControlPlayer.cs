@@ -53,6 +53,7 @@ public class ControlPlayer : MonoBehaviour {
 		// Arrow keys are tested in a fixed order, so when several are held Up wins, then Down,
 		// Left, Right.
 		Fire();
+		TouchInput();
 		if (Input.GetKey(KeyCode.UpArrow)) {
 			MoveUp();
 			

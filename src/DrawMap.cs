@@ -85,6 +85,15 @@ public class DrawMap : MonoBehaviour {
 			Destroy(listItemBonusActive.ElementAt(0));
 			listItemBonusActive.RemoveAt(0);
 		}
+		// A destroyed player tank comes back while lives remain; losing the last one ends the game.
+		if (GameContext.PLAYER_IS_DEAD) {
+			GameContext.PLAYER_IS_DEAD = false;
+			if (--GameContext.NUMBER_PLAYER_ALIVE > 0) {
+				StartCoroutine (InitTank ());
+			} else {
+				GameContext.IS_GAME_OVER = true;
+			}
+		}
 		if (GameContext.BONUS_SHOVEL) {
 			StartCoroutine(Contrustion());
 			GameContext.BONUS_SHOVEL = false;

@@ -14,7 +14,7 @@ public class Hero : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-
+        lista = GameObject.Find("Map").GetComponent<TestMoveInMatrix>().list;
 
         // lista must hold at least one point here, because Max and Min throw on an empty sequence.
         maxX = lista.Max(d => d.x);

@@ -30,6 +30,7 @@ public class InitEnemy : MonoBehaviour {
 	void Start () {
 		// 1, 2 and 3 select the easy, normal and hard totals. Any other value spawns nothing.
 		stateLevel = PlayerPrefs.GetInt("state level");
+		GameContext.totalEnemy = stateLevel == 1 ? GameContext.EASY_LEVEL : stateLevel == 2 ? GameContext.NORMAL_LEVEL : stateLevel == 3 ? GameContext.HARD_LEVEL : 0;
 
 		listEnemyAlive = new List<GameObject>();
 		listAvatarEnemy = new List<GameObject>();
@@ -104,6 +105,18 @@ public class InitEnemy : MonoBehaviour {
 		if(GameContext.ENEMY_IS_DEAD){
 			StartCoroutine(bornEnemy());	
 			GameContext.ENEMY_IS_DEAD = false;
+		}
+
+		// Won when every enemy that came is destroyed: the stars (lives left plus one) and score are saved and the
+		// next level unlocked.
+		if(GameContext.totalEnemy == 0 && GameContext.QUANTITY_ENEMY > 0 && !GameContext.IS_WIN && !GameContext.IS_GAME_OVER){
+			GameContext.IS_WIN = true;
+			int level = PlayerPrefs.GetInt("LevelMap"), star = Mathf.Min(GameContext.NUMBER_PLAYER_ALIVE + 1, 3);
+			string unlock = "level" + (stateLevel == 1 ? "Easy" : stateLevel == 2 ? "Normal" : "Hard") + "MaxUnlock";
+			if(stateLevel == 1) SaveGame.saveLevelEasy(level, star, GameContext.CURRENT_SCORE);
+			else if(stateLevel == 2) SaveGame.saveLevelNormal(level, star, GameContext.CURRENT_SCORE);
+			else SaveGame.saveLevelHard(level, star, GameContext.CURRENT_SCORE);
+			PlayerPrefs.SetInt(unlock, Mathf.Max(PlayerPrefs.GetInt(unlock), level + 1));
 		}
 	
 

@@ -65,14 +65,14 @@ public class Setting : MonoBehaviour {
 		if (val == "Viet Nam") {
 
 			Debug.Log("selected viet nam");
-			PlayerPrefs.SetString("language", "vietnam");
+			PlayerPrefs.SetString("language", "VN");
 			
 			if (labelLanguage) {
 				labelLanguage.SetCurrentSelection();
 			}
 		} else if(val == "English") {
 			Debug.Log("selected english");
-			PlayerPrefs.SetString("language", "english");
+			PlayerPrefs.SetString("language", "EN");
 			
 			if (labelLanguage) {
 				labelLanguage.SetCurrentSelection();				

@@ -76,7 +76,7 @@ public class Singleton {
 	
 	//convert int matrix to string
 	public string ConverIntMatrixToString(Int32[,] arr) {
-		string marix = string.Empty;
+		string marix = string.Join(",", Array.ConvertAll(ConvertMatrixToArray(arr), v => v.ToString()));
 		
 		return marix;
 	}

@@ -1,0 +1,92 @@
+// Stand-in for the NGUI widgets the game uses (not available here): values and change handlers, nothing drawn.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UILabel : MonoBehaviour
+{
+	public string text = "";
+
+	/// <summary>
+	/// Shows the value of the popup list that is changing.
+	/// </summary>
+	public void SetCurrentSelection()
+	{
+		if (UIPopupList.current != null) {
+			text = UIPopupList.current.value;
+		}
+	}
+}
+
+public class UISlider : MonoBehaviour
+{
+	public List<Action> onChange = new List<Action>();
+	float mValue;
+
+	public float value {
+		get { return mValue; }
+		set {
+			if (mValue == value) {
+				return;
+			}
+			mValue = value;
+			foreach (Action handler in onChange) {
+				handler();
+			}
+		}
+	}
+}
+
+public class UIToggle : MonoBehaviour
+{
+	public static UIToggle current;
+	public bool startsActive;
+	public List<Action> onChange = new List<Action>();
+	bool mValue;
+
+	public bool value {
+		get { return mValue; }
+		set {
+			if (mValue == value) {
+				return;
+			}
+			mValue = value;
+			current = this;
+			foreach (Action handler in onChange) {
+				handler();
+			}
+		}
+	}
+
+	void Start()
+	{
+		value = startsActive;
+	}
+}
+
+public class UIPopupList : MonoBehaviour
+{
+	public static UIPopupList current;
+	public List<string> items = new List<string>();
+	public List<Action> onChange = new List<Action>();
+	string mValue;
+
+	public string value {
+		get { return mValue; }
+		set {
+			if (mValue == value) {
+				return;
+			}
+			mValue = value;
+			current = this;
+			foreach (Action handler in onChange) {
+				handler();
+			}
+		}
+	}
+}
+
+public class UIPlaySound : MonoBehaviour
+{
+	public float volume = 1f;
+}
