@@ -30,7 +30,6 @@ public static class HomeScreenScene
 		UIPopupList popup = Make.Button("Popup_language", settings, 0, -1).AddComponent<UIPopupList>();
 		popup.items.Add("English");
 		popup.items.Add("Viet Nam");
-		popup.value = "English";
 		popup.onChange.Add(setting.ChangValuePopupList);
 		setting.labelLanguage = Make.Obj("Label_language", popup.gameObject, 0, -1).AddComponent<UILabel>();
 		setting.labelLanguage.text = "English";

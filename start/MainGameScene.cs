@@ -37,12 +37,13 @@ public static class MainGameScene
 		for (int i = 0; i < 3; i++)
 			handle.posBornEnemy[i] = Make.Obj("Pos Enemy " + (i + 1), null, Col(i * 12), Row(0)).transform;
 
-		// Bound1 right, Bound2 left, Bound3 top, Bound4 bottom (the headings ControlEnemy turns to), just outside the map.
-		float left = -13.5f * C, right = 12.5f * C, top = 13.5f * C, bottom = -12.5f * C, size = 28 * C;
-		Bound("Bound1", right + C / 2, C / 2, C, size);
-		Bound("Bound2", left - C / 2, C / 2, C, size);
-		Bound("Bound3", -C / 2, top + C / 2, size, C);
-		Bound("Bound4", -C / 2, bottom - C / 2, size, C);
+		// Bound1 right, Bound2 left, Bound3 top, Bound4 bottom (the headings ControlEnemy turns to), 1 thick around the
+		// map, so an enemy driving along one turns again before it has crossed it.
+		float left = -13.5f * C, right = 12.5f * C, top = 13.5f * C, bottom = -12.5f * C, size = 26 * C + 2;
+		Bound("Bound1", right + 0.5f, C / 2, 1, size);
+		Bound("Bound2", left - 0.5f, C / 2, 1, size);
+		Bound("Bound3", -C / 2, top + 0.5f, size, 1);
+		Bound("Bound4", -C / 2, bottom - 0.5f, size, 1);
 
 		// Labels, the difficulty text and the GUIText label.
 		for (int i = 1; i <= 3; i++)
@@ -56,13 +57,13 @@ public static class MainGameScene
 
 		// HUD buttons on the right, the joystick and the on-screen arrows on the left, fire on the right.
 		string[] hud = { "Button Pause", "Button Sound", "Share Face", "Button Capture Screen" };
-		for (int i = 0; i < hud.Length; i++) GameButton(hud[i], null, 4.3f, -0.4f - i * 0.55f).AddComponent<ScaleItem>();
+		for (int i = 0; i < hud.Length; i++) GameButton(hud[i], null, 4.3f, -0.3f - i * 0.55f).AddComponent<ScaleItem>();
 		GameObject joystick = Make.Obj("Joystick", null, -4, -1.8f);
 		EasyJoystick ej = joystick.AddComponent<EasyJoystick>();
 		ej.JoystickPositionOffset = new Vector2(90, 90);
 		joystick.AddComponent<setPosJoystick>();
 		string[] arrows = { "img up", "img down", "img left", "img right", "img fire" };
-		float[] ax = { -4, -4, -4.6f, -3.4f, 3.7f }, ay = { -1.2f, -2.4f, -1.8f, -1.8f, -2.6f };
+		float[] ax = { -4, -4, -4.6f, -3.4f, 4.3f }, ay = { -1.2f, -2.4f, -1.8f, -1.8f, -2.7f };
 		for (int i = 0; i < arrows.Length; i++)
 		{
 			GameObject b = Make.Button(arrows[i], null, ax[i], ay[i]);

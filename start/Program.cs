@@ -34,6 +34,8 @@ public static class Program
 			case "": break;
 			case "wait": Run(Number(args[0])); break;
 			case "click":
+				// A name no object has may be the text of a GUILayout button (SampleInfo's address).
+				if (GameObject.Find(rest) == null && EngineHost.GuiLabels.Count > 0) { EngineHost.ClickGuiButton(rest); Run(0); break; }
 				if ((go = Named(rest)) == null) break;
 				bool answered = EngineHost.Send(go, "OnMouseDown") | EngineHost.Send(go, "OnMouseUp") | EngineHost.Send(go, "OnClick");
 				if (!answered) Console.WriteLine(rest + " does not answer a click");
@@ -76,7 +78,7 @@ public static class Program
 				EngineHost.SetMouseWorld(point, false);
 				break;
 			case "set": Set(rest); Run(0); break;
-			case "load": EngineHost.LoadScene(rest); break;
+			case "load": EngineHost.LoadScene(rest); Run(0); break;
 			case "show": Show(rest); break;
 			case "state":
 				Console.WriteLine(string.Join(" ", typeof(GameContext).GetFields().Where(f => f.IsStatic)
@@ -136,15 +138,18 @@ public static class Program
 
 	static void Show(string part)
 	{
+		foreach (string label in EngineHost.GuiLabels.Where(l => l.Contains(part))) Console.WriteLine("label \"" + label + "\"");
 		foreach (GameObject go in EngineHost.SceneObjects())
 		{
 			if (!go.activeInHierarchy || !go.name.Contains(part)) continue;
 			Vector3 p = go.transform.position;
 			TextMesh mesh = go.GetComponent<TextMesh>();
 			UILabel label = go.GetComponent<UILabel>();
-			string text = mesh != null ? mesh.text : label != null ? label.text : null;
-			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} [{1}] ({2:0.##}, {3:0.##}){4}",
-				go.name, go.tag, p.x, p.y, text != null ? " \"" + text + "\"" : ""));
+			GUIText gui = go.GetComponent<GUIText>();
+			AudioSource sound = go.GetComponent<AudioSource>();
+			string text = mesh != null ? mesh.text : label != null ? label.text : gui != null ? gui.text : null;
+			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} [{1}] ({2:0.##}, {3:0.##}){4}{5}",
+				go.name, go.tag, p.x, p.y, text != null ? " \"" + text + "\"" : "", sound != null && sound.isPlaying ? " playing" : ""));
 		}
 	}
 }

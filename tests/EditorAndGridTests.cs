@@ -99,12 +99,13 @@ public class EditorAndGridTests : TestBase, IDisposable
 	public void GridTanksTurnAndStepWithTheArrows()
 	{
 		Load("TestMove");
-		Key(KeyCode.DownArrow, 1, 0.3f);
-		Assert.Equal(-2.94f, At("Tank Yellow").y, 3);  // the cell below holds the grid's blue tank
-		Key(KeyCode.UpArrow, 1, 0.3f);
+		Key(KeyCode.UpArrow, 1, 1.1f);
+		Assert.Equal(1.4f, At("Tank Hero").y, 3);
 		Assert.Equal(-2.38f, At("Tank Yellow").y, 3);
-		Key(KeyCode.LeftArrow, 1, 1.1f);
-		Assert.Equal(0.28f, At("Tank Hero").x, 3);
+		Key(KeyCode.DownArrow, 1, 1.1f);
+		Key(KeyCode.DownArrow, 1, 1.1f);
+		Assert.Equal(-2.94f, At("Tank Yellow").y, 3);  // the cell below holds the grid's blue tank
+		Key(KeyCode.LeftArrow);
 		Assert.Equal(90f, GameObject.Find("Tank Grass").transform.eulerAngles.z, 1);
 		Key(KeyCode.RightArrow, 30);
 		Assert.Equal(270f, GameObject.Find("Tank Grass").transform.eulerAngles.z, 1);

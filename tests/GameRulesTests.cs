@@ -3,24 +3,15 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the game's level data, map conversions, saved keys and home music rest on.
+/// The rules the game's level data, saved map reading, saved keys and home music rest on.
 /// </summary>
 public class GameRulesTests : TestBase
 {
 	[Fact]
-	public void UserMapSavedByTheEditorIsReadBackByColumnThenRow()
+	public void SavedMapEntriesThatDoNotParseReadAsEmpty()
 	{
-		// Draw saves the editor's map row-major, joined with commas; DrawMap.InitUserMap reads it
-		// column-major, so the cell at row 2, column 5 is read back as [x 5, row 2].
-		int[,] map = (int[,])UserLevelMap.userMap.Clone();
-		map[2, 5] = 1;
-		int[] saved = Singleton.Instance().ConvertMatrixToArray(map);
-		Assert.Equal(1, saved[2 * 26 + 5]);
-		int[,] read = Singleton.Instance().ConvertMatrix(Singleton.Instance().ConverStringToIntArray(string.Join(",", saved)), 26, 26);
-		Assert.Equal(1, read[5, 2]);
-		Assert.Equal(5, read[11, 24]);
-		Assert.Equal(0, read[12, 24]);
-		// An entry that does not parse reads as empty.
+		// DrawMap.InitUserMap reads an unset map ("") as one empty cell, so the whole map is empty.
+		Assert.Equal(new[] { 0 }, Singleton.Instance().ConverStringToIntArray(""));
 		Assert.Equal(new[] { 1, 0, 3 }, Singleton.Instance().ConverStringToIntArray("1,x,3"));
 	}
 

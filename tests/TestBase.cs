@@ -17,6 +17,7 @@ public abstract class TestBase
 	protected TestBase()
 	{
 		EngineHost.Reset();
+		Facebook.FB.Reset();
 		for (int i = 0; i < contextFields.Length; i++)
 		{
 			contextFields[i].SetValue(null, contextStart[i]);
