@@ -37,8 +37,8 @@ public static class MainGameScene
 		for (int i = 0; i < 3; i++)
 			handle.posBornEnemy[i] = Make.Obj("Pos Enemy " + (i + 1), null, Col(i * 12), Row(0)).transform;
 
-		// Bound1 right, Bound2 left, Bound3 top, Bound4 bottom (the headings ControlEnemy turns to), 1 thick around the
-		// map, so an enemy driving along one turns again before it has crossed it.
+		// Bound1 right, Bound2 left, Bound3 top, Bound4 bottom (the headings ControlEnemy turns to) around the map:
+		// solid, so they hold an enemy's solid body on the map while its trigger turns it.
 		float left = -13.5f * C, right = 12.5f * C, top = 13.5f * C, bottom = -12.5f * C, size = 26 * C + 2;
 		Bound("Bound1", right + 0.5f, C / 2, 1, size);
 		Bound("Bound2", left - 0.5f, C / 2, 1, size);
@@ -67,8 +67,7 @@ public static class MainGameScene
 		for (int i = 0; i < arrows.Length; i++)
 		{
 			GameObject b = Make.Button(arrows[i], null, ax[i], ay[i]);
-			b.GetComponent<Collider2D>().size = new Vector2(0.5f, 0.5f);
-			b.AddComponent<ScaleItem2>();
+			Hud(b, 0.5f, 0.5f);
 			Button button = b.AddComponent<Button>();
 			if (i < 4) b.AddComponent<SetMovePlayer>();
 			else
@@ -142,20 +141,30 @@ public static class MainGameScene
 	{
 		GameObject go = Make.Obj(name, null, x, y);
 		go.tag = "Bound";
-		Box(go, w, h);
+		Box(go, w, h).isTrigger = false;
 		go.AddComponent<ScaleItem>();
+		// ScaleItem2 sets the x scale to the screen's aspect over 640 x 960: only the top and bottom ones may widen.
+		if (w > h) go.AddComponent<ScaleItem2>();
 	}
 
 	static GameObject GameButton(string name, GameObject parent, float x, float y)
 	{
 		GameObject go = Make.Button(name, parent, x, y);
 		go.tag = "button";
-		go.GetComponent<Collider2D>().size = new Vector2(0.5f, 0.4f);
+		Hud(go, 0.5f, 0.4f);
 		Button_Game b = go.AddComponent<Button_Game>();
 		b.pauseSound = Clip("pause");
 		b.sprSoundOn = new Sprite();
 		b.sprSoundOff = new Sprite();
 		return go;
+	}
+
+	// A screen button's box is a trigger, so it stops nothing that drives by.
+	static void Hud(GameObject go, float w, float h)
+	{
+		Collider2D box = go.GetComponent<Collider2D>();
+		box.isTrigger = true;
+		box.size = new Vector2(w, h);
 	}
 
 	static Collider2D Box(GameObject go, float w, float h, float ox = 0, float oy = 0)
@@ -190,10 +199,10 @@ public static class MainGameScene
 	}
 
 	// DrawMap puts a tile 0.1 right of and 0.22 above its background cell; the box is moved back onto the cell.
-	static GameObject Tile(string name, string tag, bool solid = true)
+	static GameObject Tile(string name, string tag, bool hasBox = true)
 	{
 		GameObject go = Prefab(name, tag);
-		if (solid) Box(go, C, C, -0.1f, -C);
+		if (hasBox) Box(go, C, C, -0.1f, -C);
 		return go;
 	}
 
@@ -260,7 +269,10 @@ public static class MainGameScene
 			control.bullet = bulletEnemy;
 			control.explore = explosion;
 			control.bulletPos = Prefab("bulletPos", "Untagged", 0, e, 0.25f).transform;
-			BaseClass body = Prefab("body", "Enemy", 0.4f, e).AddComponent<BaseClass>();
+			// The body is solid: the bounds hold it; the parent's trigger box gets the turns.
+			GameObject child = Prefab("body", "Enemy", 0.4f, e);
+			child.GetComponent<Collider2D>().isTrigger = false;
+			BaseClass body = child.AddComponent<BaseClass>();
 			body.healthEnemy = 4 - i % 4;
 			body.score = (i / 4 + 1) * 100;
 			body.explosion = explosion;

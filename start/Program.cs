@@ -46,11 +46,13 @@ public static class Program
 				EngineHost.Send(go, "OnMouseDown");
 				EngineHost.Send(go, "OnTouchDown");
 				pressed.Add(go);
+				Touches(go, TouchPhase.Began);
 				Run(0);
 				break;
 			case "release":
 				if ((go = Named(rest)) == null) break;
 				pressed.Remove(go);
+				Touches(go, TouchPhase.Ended);
 				EngineHost.Send(go, "OnMouseUp");
 				EngineHost.Send(go, "OnTouchUp");
 				Run(0);
@@ -100,7 +102,18 @@ public static class Program
 			pressed.RemoveWhere(p => p == null);
 			foreach (GameObject p in pressed.ToList()) EngineHost.Send(p, "OnTouchStay");
 			EngineHost.RunFrames(1);
+			Touches(null, TouchPhase.Stationary);
 		}
+	}
+
+	// The touches held on the pressed objects, with that phase for the one just pressed or let go.
+	static void Touches(GameObject changed, TouchPhase phase)
+	{
+		EngineHost.SetTouches(pressed.Where(p => p != changed).Append(changed).Where(p => p != null).Select(p => new Touch
+		{
+			position = Camera.main ? (Vector2)Camera.main.WorldToScreenPoint(p.transform.position) : Vector2.zero,
+			phase = p == changed ? phase : TouchPhase.Stationary
+		}).ToArray());
 	}
 
 	static float Number(string text)

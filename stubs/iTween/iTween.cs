@@ -116,7 +116,8 @@ public class iTween : MonoBehaviour
 			// Overshoots the target and settles on it at the end.
 			return 1f - (float)Math.Cos(p * Math.PI * 2.5) * (1f - p) * (1f - p);
 		}
-		return p * p * (3f - 2f * p);
+		// iTween's default ease, easeOutExpo.
+		return p >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * p);
 	}
 
 	void Apply(Vector3 v)
