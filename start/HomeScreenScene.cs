@@ -25,6 +25,7 @@ public static class HomeScreenScene
 		for (int i = 0; i < 3; i++)
 		{
 			setting.uiToggle[i] = Make.Button(levels[i], settings, -1.5f + i * 1.5f, 0).AddComponent<UIToggle>();
+			setting.uiToggle[i].group = 1;
 			setting.uiToggle[i].onChange.Add(setting.ChangeValueToggle);
 		}
 		UIPopupList popup = Make.Button("Popup_language", settings, 0, -1).AddComponent<UIPopupList>();

@@ -41,6 +41,8 @@ public class UIToggle : MonoBehaviour
 {
 	public static UIToggle current;
 	public bool startsActive;
+	// Toggles of one group other than 0 are radio buttons: turning one on turns the others off.
+	public int group;
 	public List<Action> onChange = new List<Action>();
 	bool mValue;
 
@@ -51,6 +53,13 @@ public class UIToggle : MonoBehaviour
 				return;
 			}
 			mValue = value;
+			if (value && group != 0) {
+				foreach (UIToggle other in FindObjectsOfType(typeof(UIToggle))) {
+					if (other != this && other.group == group) {
+						other.value = false;
+					}
+				}
+			}
 			current = this;
 			foreach (Action handler in onChange) {
 				handler();
