@@ -251,7 +251,9 @@ public static class MainGameScene
 			p.explosion = explosion;
 			p.shieldTank = shield;
 			p.soundFire = Clip("fire");
-			BoxCollider2_Player box = Prefab("box", "tank", 0.4f, t).AddComponent<BoxCollider2_Player>();
+			// The hit box is a little smaller than the tank's own box, so a bonus item is touched by one box at a time
+			// (it goes at the end of that frame) and applies once.
+			BoxCollider2_Player box = Prefab("box", "tank", 0.36f, t).AddComponent<BoxCollider2_Player>();
 			box.explosion = explosion;
 			box.soundExplosion = Clip("explosion");
 		}

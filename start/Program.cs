@@ -14,6 +14,7 @@ public static class Program
 		Scenes.RegisterAll();
 		EngineHost.SceneLoaded = name => Console.WriteLine("scene " + name);
 		EngineHost.LoadScene("LoadSplash");
+		EngineHost.RunFrames(1);
 		string line;
 		while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
 		{
