@@ -30,9 +30,7 @@ public class UISlider : MonoBehaviour
 				return;
 			}
 			mValue = value;
-			foreach (Action handler in onChange) {
-				handler();
-			}
+			onChange.ForEach(handler => handler());
 		}
 	}
 }
@@ -61,9 +59,7 @@ public class UIToggle : MonoBehaviour
 				}
 			}
 			current = this;
-			foreach (Action handler in onChange) {
-				handler();
-			}
+			onChange.ForEach(handler => handler());
 		}
 	}
 
@@ -88,9 +84,7 @@ public class UIPopupList : MonoBehaviour
 			}
 			mValue = value;
 			current = this;
-			foreach (Action handler in onChange) {
-				handler();
-			}
+			onChange.ForEach(handler => handler());
 		}
 	}
 }

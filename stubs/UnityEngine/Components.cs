@@ -32,14 +32,12 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 s) => new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, 0)), Vector3.forward);
 	}
 
-	public class Material { public Color color = Color.white; }
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
-		public Material material = new Material();
 	}
 
 	public class SpriteRenderer : Renderer
@@ -83,7 +81,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
 		public void Pause() => isPlaying = false;
-		public void Stop() => isPlaying = false;
 		// Kept as EngineHost.LastClipPlayed.
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => EngineHost.LastClipPlayed = clip;
 	}
@@ -133,10 +130,6 @@ namespace UnityEngine
 	{
 		public string url { get; }
 		public WWW(string url) { this.url = url; }
-		public WWW(string url, WWWForm form) : this(url) { }
-		public bool isDone => true;
-		public string error => null;
-		public string text => "";
 		public Texture2D texture => new Texture2D(1, 1);
 	}
 

@@ -29,8 +29,6 @@ namespace UnityEngine
 		public static List<string> OpenedUrls = new List<string>();
 		public static List<string> GuiLabels = new List<string>();
 		public static IDictionary<string, object> Prefs => prefs;
-		// Raised by PlayerPrefs.Save, so the start may keep the prefs in a file.
-		public static Action PrefsSaved;
 		// The last clip given to AudioSource.PlayClipAtPoint.
 		public static AudioClip LastClipPlayed;
 

@@ -10,7 +10,6 @@ namespace UnityEngine
 		public static float deltaTime => 1f / 60f * timeScale;
 		public static float time => (float)EngineHost.gameTime;
 		public static float timeScale { get; set; } = 1;
-		public static int frameCount => (int)EngineHost.frame;
 	}
 
 	public static class Screen
@@ -23,8 +22,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => EngineHost.Write(message?.ToString() ?? "Null");
-		public static void LogWarning(object message) => Log(message);
-		public static void LogError(object message) => Log(message);
 	}
 
 	// Kept in memory (EngineHost.Prefs); unset keys read 0 or "".
@@ -37,16 +34,14 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) => Store[key] = value;
 		public static void SetFloat(string key, float value) => Store[key] = value;
 		public static void SetString(string key, string value) => Store[key] = value;
-		public static bool HasKey(string key) => Store.ContainsKey(key);
-		public static void DeleteAll() => Store.Clear();
-		public static void Save() => EngineHost.PrefsSaved?.Invoke();
+		// The prefs live in memory, so there is nothing to write.
+		public static void Save() { }
 	}
 
 	public static class Application
 	{
 		// Takes effect at the end of the frame.
 		public static void LoadLevel(string name) => EngineHost.pendingLoad = name;
-		public static string loadedLevelName => EngineHost.CurrentScene;
 		public static void Quit() => EngineHost.QuitRequested = true;
 		public static void OpenURL(string url)
 		{

@@ -44,8 +44,6 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public bool isKinematic;
-		public float gravityScale = 1;
 		[NonSerialized] internal Vector3 lastFree;
 		[NonSerialized] internal bool hasFree;
 	}
@@ -55,7 +53,6 @@ namespace UnityEngine
 		public Collider2D collider { get; internal set; }
 		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
-		public Rigidbody2D rigidbody => collider.Body;
 	}
 
 	public static class Physics
@@ -79,7 +76,7 @@ namespace UnityEngine
 		{
 			float dt = Time.deltaTime;
 			foreach (var g in EngineHost.Live().Where(g => g.activeInHierarchy).ToList())
-				foreach (var b in g.comps.OfType<Rigidbody2D>().Where(b => !b.destroyed && !b.isKinematic))
+				foreach (var b in g.comps.OfType<Rigidbody2D>().Where(b => !b.destroyed))
 					b.transform.position += (Vector3)(b.velocity * dt);
 
 			var all = Colliders();
