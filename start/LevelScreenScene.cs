@@ -29,7 +29,7 @@ public static class LevelScreenScene
 			float x = (n - 1) / 15 * 10 - 3.6f + k % 5 * 1.8f, y = 1.2f - k / 5 * 1.2f;
 			GameObject level = Make.Button(n == 1 ? "Level 1" : "level_lock " + n, levels, x, y);
 			for (int s = 0; s < 3; s++) Make.Obj("star slot " + s, level, x - 0.4f + s * 0.4f, y - 0.45f);
-			TextMesh text = Make.Text("text level", level, x, y);
+			TextMesh text = Make.Text("text level", level, x, y, n == 1 ? "1" : "");
 			if (n == 1)
 			{
 				Level1 first = level.AddComponent<Level1>();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -12,6 +13,10 @@ public static class Program
 	public static void Main()
 	{
 		Scenes.RegisterAll();
+		// The prefs outlast the program in the user's application-data folder, or where TANK_PREFS points.
+		EngineHost.PrefsFile = Environment.GetEnvironmentVariable("TANK_PREFS")
+			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TankBattle2D", "prefs.txt");
+		EngineHost.ReadPrefs();
 		EngineHost.SceneLoaded = name => Console.WriteLine("scene " + name);
 		EngineHost.LoadScene("LoadSplash");
 		EngineHost.RunFrames(1);
@@ -23,6 +28,7 @@ public static class Program
 			try { Do(words[0], rest); }
 			catch (Exception e) { Console.WriteLine("cannot do '" + line.Trim() + "': " + e.Message); }
 		}
+		EngineHost.SavePrefs();
 		if (EngineHost.QuitRequested) Console.WriteLine("quit");
 	}
 

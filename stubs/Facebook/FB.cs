@@ -1,4 +1,5 @@
-// Stand-in for the Facebook SDK (sign-in service, not available here): a local user; what is posted is kept in memory and answered from there.
+// Stand-in for the Facebook SDK (sign-in service, not available here): a local user; what is posted is kept in memory
+// and answered from there, and each call is logged.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -53,6 +54,7 @@ namespace Facebook
 			IsLoggedIn = true;
 			UserId = "100001";
 			AccessToken = "local-token-100001";
+			Debug.Log("FB.Login user " + UserId);
 			callback(new FBResult { Text = "{\"user_id\":\"" + UserId + "\"}" });
 		}
 
@@ -64,6 +66,7 @@ namespace Facebook
 				{ "toId", toId }, { "link", link }, { "linkName", linkName }, { "linkCaption", linkCaption },
 				{ "linkDescription", linkDescription }, { "picture", picture }, { "mediaSource", mediaSource },
 				{ "actionName", actionName }, { "actionLink", actionLink }, { "reference", reference } });
+			Debug.Log("FB.Feed " + link + " \"" + linkName + "\"");
 			callback(new FBResult { Text = "{\"id\":\"" + UserId + "_" + NewId() + "\"}" });
 		}
 
@@ -71,6 +74,7 @@ namespace Facebook
 			int? maxRecipients, string data, string title, FacebookDelegate callback)
 		{
 			Requests.Add(new Dictionary<string, string> { { "message", message }, { "title", title }, { "data", data } });
+			Debug.Log("FB.AppRequest \"" + title + "\": " + message);
 			callback(new FBResult { Text = "{\"request\":\"" + NewId() + "\"}" });
 		}
 
@@ -106,6 +110,8 @@ namespace Facebook
 			} else {
 				result.Error = "unknown object " + query;
 			}
+			Debug.Log("FB.API " + method + " " + query + " -> " + (result.Error != null ? "error " + result.Error
+				: result.Texture != null ? "a picture" : result.Text));
 			callback(result);
 		}
 

@@ -2,6 +2,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -29,6 +31,9 @@ namespace UnityEngine
 		public static List<string> OpenedUrls = new List<string>();
 		public static List<string> GuiLabels = new List<string>();
 		public static IDictionary<string, object> Prefs => prefs;
+		// The start's prefs file, one pref a line: key, kind (int, float or string) and value, tab-separated.
+		// Left null (the tests), the prefs stay in memory.
+		public static string PrefsFile;
 		// The last clip given to AudioSource.PlayClipAtPoint.
 		public static AudioClip LastClipPlayed;
 
@@ -50,6 +55,22 @@ namespace UnityEngine
 			finally { building = false; }
 			foreach (var g in Live().Where(g => g.transform.parent == null).ToList()) Wake(g);
 			SceneLoaded?.Invoke(name);
+		}
+
+		public static void ReadPrefs()
+		{
+			if (PrefsFile == null || !File.Exists(PrefsFile)) return;
+			foreach (string[] pref in File.ReadAllLines(PrefsFile).Select(line => line.Split('\t', 3)))
+				prefs[pref[0]] = pref[1] == "int" ? int.Parse(pref[2], CultureInfo.InvariantCulture)
+					: pref[1] == "float" ? float.Parse(pref[2], CultureInfo.InvariantCulture) : (object)pref[2];
+		}
+
+		public static void SavePrefs()
+		{
+			if (PrefsFile == null) return;
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(PrefsFile)));
+			File.WriteAllLines(PrefsFile, prefs.Select(p => p.Key + "\t" + (p.Value is int ? "int" : p.Value is float ? "float" : "string")
+				+ "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
 		}
 
 		// Tests: destroys all objects (DontDestroyOnLoad too) and clears prefs, input, time and logs.

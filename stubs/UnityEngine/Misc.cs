@@ -24,7 +24,7 @@ namespace UnityEngine
 		public static void Log(object message) => EngineHost.Write(message?.ToString() ?? "Null");
 	}
 
-	// Kept in memory (EngineHost.Prefs); unset keys read 0 or "".
+	// Kept in memory (EngineHost.Prefs) and written to the start's file on Save; unset keys read 0 or "".
 	public static class PlayerPrefs
 	{
 		static IDictionary<string, object> Store => EngineHost.Prefs;
@@ -34,8 +34,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) => Store[key] = value;
 		public static void SetFloat(string key, float value) => Store[key] = value;
 		public static void SetString(string key, string value) => Store[key] = value;
-		// The prefs live in memory, so there is nothing to write.
-		public static void Save() { }
+		public static void Save() => EngineHost.SavePrefs();
 	}
 
 	public static class Application
