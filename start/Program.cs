@@ -15,7 +15,7 @@ public static class Program
 		Scenes.RegisterAll();
 		// The prefs outlast the program in the user's application-data folder, or where TANK_PREFS points.
 		EngineHost.PrefsFile = Environment.GetEnvironmentVariable("TANK_PREFS")
-			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TankBattle2D", "prefs.txt");
+			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), "Game", "prefs.txt");
 		EngineHost.ReadPrefs();
 		EngineHost.SceneLoaded = name => Console.WriteLine("scene " + name);
 		EngineHost.LoadScene("LoadSplash");
