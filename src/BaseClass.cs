@@ -48,8 +48,14 @@ public class BaseClass : MonoBehaviour {
 		if (other.tag == "Bound2") 
 		{
 			// Unity destroys the object at the end of the frame, so the counter and score lines
-			// below still run in this call.
+			// below still run in this call. The gone enemy leaves the alive list and the total, as
+			// a shot-down one does.
 			Destroy (parent);
+			listEnemyAlive.Remove (parent);
+			if (!isDead && GameContext.totalEnemy > 0) {
+				GameContext.totalEnemy--;
+			}
+			isDead = true;
             GameContext.NUMBER_ENEMY_IS_DEAD++;
             Debug.Log("Number enemy dead: " + GameContext.NUMBER_ENEMY_IS_DEAD);
             GameContext.ENEMY_IS_DEAD = true;

@@ -17,12 +17,11 @@ public class ButtonLevelScreen : MonoBehaviour {
 	
 	void OnMouseDown(){
 		if (isEnableMove && gameObject.name == "btnLeft") {
-			// INDEX decreases even when i is already clamped at 0, so the two counters can drift
-			// apart.
-			GameContext.INDEX--;
+			// INDEX follows the clamped i, so the two counters stay together.
 			i--;
 			if(i <= 0)
 				i = 0;
+			GameContext.INDEX = (int)i + 1;
 			iTween.MoveTo(levels,iTween.Hash(
 				"x",(float)(-i * 10),
 				"time",0.5f,
@@ -40,10 +39,10 @@ public class ButtonLevelScreen : MonoBehaviour {
 	}
 
 	public void MoveRight(){
-		GameContext.INDEX++;
 		i ++;
 		if(i >= 3)
 			i = 3;
+		GameContext.INDEX = (int)i + 1;
 		iTween.MoveTo(levels,iTween.Hash(
 			"x",(float)(-i * 10),
 			"time",0.5f,

@@ -22,15 +22,15 @@ public class Button_Game : MonoBehaviour {
     private void SetSound()
     {
         int state_sound = PlayerPrefs.GetInt("State Sound");
-        if (state_sound == 0)
+        if (state_sound != SoundManager.SOUND_OFF)
         {
             sr.sprite = sprSoundOn;
         }
         else
         {
             sr.sprite = sprSoundOff;
-            // index follows the press cycle: 0 means on, and 1 means muted by a press or by a
-            // stored value other than 0.
+            // index follows the press cycle: 0 means on, and 1 means muted by a press or by the
+            // stored SOUND_OFF.
             index = 1;
         }
     }
@@ -105,8 +105,7 @@ public class Button_Game : MonoBehaviour {
             case "Button Sound":
                 print("enable sound");
                 // The first press stores 1 (muted); the second press brings index to 2, stores 2
-                // and shows the on icon. Any non-zero value loads as off in SetSound, so a 2 reads
-                // as muted on the next Start.
+                // and shows the on icon. SetSound loads only 1 as off, as SoundManager reads it.
                 index++;
                 PlayerPrefs.SetInt("State Sound", 1);
                 sr.sprite = sprSoundOff;

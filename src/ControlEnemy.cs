@@ -43,6 +43,7 @@ public class ControlEnemy : MonoBehaviour {
 			}else if(!GameContext.BONUS_ALARM_ENEMY && isSetSpeed){
 				speed = currentSpeed;
 				isSetSpeed = false;
+				StopCoroutine("AlarmEnemy");
 			}
 			
 			// The angle is rounded so it compares exactly with the values in rotZ; Euler angles
@@ -66,17 +67,20 @@ public class ControlEnemy : MonoBehaviour {
 			
 		}	
 	/// <summary>
-	/// Ten seconds after the freeze starts, the shared flag is cleared and isSetSpeed lets Update
-	/// restore this tank's saved speed.
+	/// Ten seconds after the freeze starts, the shared flag is cleared. isSetSpeed, set when this
+	/// tank's timer starts, lets Update restore its saved speed and stop a timer still waiting once
+	/// the freeze is over, so an old timer never ends a later freeze.
 	/// </summary>
 	public IEnumerator AlarmEnemy(){
 		yield return new WaitForSeconds(10f);
 		GameContext.BONUS_ALARM_ENEMY = false;
-		isSetSpeed = true;
 	}
 	public void StopEnemy(){
 	    speed = 0f;
-		StartCoroutine("AlarmEnemy");
+		if(!isSetSpeed){
+			isSetSpeed = true;
+			StartCoroutine("AlarmEnemy");
+		}
 	}
 	/// <summary>
 	/// Returns one of the four headings that differs from fixR. fixR is expected to be one of those
@@ -136,8 +140,8 @@ public class ControlEnemy : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Turning stops the tank for 0.4 seconds. StopAllCoroutines then drops other queued turns, but
-	/// it also ends a running freeze timer.
+	/// Turning stops the tank for 0.4 seconds. StopAllCoroutines then drops other queued turns; it
+	/// also ends a running freeze timer, which the next frozen frame starts again.
 	/// </summary>
 	public IEnumerator SetRotationEnemy(float rotZ){
 		if(!GameContext.BONUS_ALARM_ENEMY){
@@ -147,6 +151,7 @@ public class ControlEnemy : MonoBehaviour {
 			yield return new WaitForSeconds(0.4f);
 			speed = currentSpeed;
 			StopAllCoroutines();
+			isSetSpeed = false;
 		}else{
 			yield break;
 		}

@@ -8,6 +8,7 @@ public class ControlItemBonus : MonoBehaviour {
 	private GameObject currentTank; 	//bien gan tank
 	public GameObject[] tanks;					//danh sach prefabs tank
 	public GameObject bonusShip;
+	private bool isTaken;					//a tank has taken the item this frame
 	public int score;
 	public TextMesh textScore;
     public float timeAlarmEnemy;
@@ -36,6 +37,12 @@ public class ControlItemBonus : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D other) {
+        // The item goes only at the end of the frame, so the tank and its child box may both
+        // touch it in that frame; only the first touch takes it.
+        if (isTaken)
+        {
+            return;
+        }
         // play sound eat bonus
         if (other.tag == "tank")
         {
@@ -68,8 +75,9 @@ public class ControlItemBonus : MonoBehaviour {
                 currentTank = other.gameObject;
 
                 // tanks[3] is treated as the top tank; a tank already at it keeps its object and
-                // only the item is consumed, but score is still added.
-                if (!currentTank.name.Equals(tanks[3].name))
+                // only the item is consumed, but score is still added. A hit on the child "box" is
+                // judged by its parent tank.
+                if (!(currentTank.name == "box" ? currentTank.transform.parent.gameObject : currentTank).name.Equals(tanks[3].name))
                 {
                     GameObject go = Instantiate(tanks[3], currentTank.transform.position, currentTank.transform.rotation) as GameObject;
                     // The clone is renamed to the prefab name so later name checks against tanks[]
@@ -203,6 +211,10 @@ public class ControlItemBonus : MonoBehaviour {
 
         default:
 			break;
+		}
+		if (other.tag == "tank")
+		{
+			isTaken = true;
 		}
 
 	}

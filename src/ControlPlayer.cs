@@ -22,6 +22,7 @@ public class ControlPlayer : MonoBehaviour {
 	public float fireRate;
 	private float nextFire;
 	private float currentSpeed;
+	private bool isShipTimer;
 	
 	private int currentDirection;
 	private const int DIRECTION_UP = 0;
@@ -45,8 +46,14 @@ public class ControlPlayer : MonoBehaviour {
 			GameContext.BONUS_SHIELD = false;
 		}
 
-		if (GameContext.BONUS_SHIP) {
-			StartCoroutine(TimeShipTank(20.0f));
+		// One timer a boat bonus; when the bonus ends early, its timer is stopped so it cannot end
+		// a boat taken later.
+		if (GameContext.BONUS_SHIP && !isShipTimer) {
+			isShipTimer = true;
+			StartCoroutine("TimeShipTank", 20.0f);
+		} else if (!GameContext.BONUS_SHIP && isShipTimer) {
+			isShipTimer = false;
+			StopCoroutine("TimeShipTank");
 		}
 
 
@@ -310,8 +317,7 @@ public class ControlPlayer : MonoBehaviour {
 	bool right;
 	void On_JoystickMove(MovingJoystick move) {
 		// Degrees with 0 as up and right positive: up (-45, 45), right (45, 130), down past ±130,
-		// left (-135, -45). Exact values 45, -45, 130 and -130 match no branch. Between -135 and
-		// -130 both down and left run, and left runs last.
+		// left (-130, -45). Exact values 45, -45, 130 and -130 match no branch.
 		float angle = move.Axis2Angle(true);
 
 		if (-45 < angle && angle < 45) {
@@ -342,7 +348,7 @@ public class ControlPlayer : MonoBehaviour {
 			MoveDown();
 		} 
 
-		if (-135 < angle && angle < -45) {
+		if (-130 < angle && angle < -45) {
 			//move left
 			up = false;
 			left = true;

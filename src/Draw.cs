@@ -35,14 +35,15 @@ public class Draw : MonoBehaviour {
 		listOBj = touch.touchList;
 		
 		
-		// a and b come from the last cell that was hit, so every object in the list is written to
-		// that same grid cell.
-		e= touch.a;
-		f= touch.b;
 		if(listOBj != null){
 			
 			foreach(GameObject obj in listOBj){
 				
+				// Each touched background is named "background a b", so every tile goes to its own
+				// grid cell.
+				string[] cell = obj.name.Split(new char[]{' '});
+				e= int.Parse(cell[1]);
+				f= int.Parse(cell[2]);
 				// Tile codes written to the matrix: brick 1, water 2, grass 3, stone 4, dust 6; 0
 				// means empty. listItem is ordered brick, stone, grass, dust, water.
 				switch(PlayerPrefs.GetString("contrucstor")){

@@ -161,6 +161,7 @@ public class FBUtil : MonoBehaviour {
 		tex.Apply();
 		
 		byte[] screenshot = tex.EncodeToPNG();	
+		Destroy(tex);
 		
 		WWWForm wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "image");
@@ -263,9 +264,8 @@ public class FBUtil : MonoBehaviour {
 			url += "?access_token=" + FB.AccessToken;
 			var www = new WWW(url);
 			yield return www;
-			// The assignment only changes the local parameter; the caller's texture reference is
-			// not updated.
-			profilePic = www.texture;
+			// Loaded into the caller's own texture, since a coroutine cannot hand a new one back.
+			www.LoadImageIntoTexture(profilePic);
 		}
 	}
 }

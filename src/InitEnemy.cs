@@ -50,11 +50,11 @@ public class InitEnemy : MonoBehaviour {
 	void Update () {
 		if(GameContext.BONUS_TIME_BOMB){
 
+			// The count is taken before the list is cleared, even when it is empty; it is used
+			// below to update the dead and total counters.
+			numberEnemyAlive = listEnemyAlive.Count;
 			for(int i = 0 ; i < listEnemyAlive.Count; i++){
 
-				// The count is taken before the list is cleared; it is used below to update the
-				// dead and total counters.
-				numberEnemyAlive = listEnemyAlive.Count;
 				GameObject obj = Instantiate(explosion, listEnemyAlive.ElementAt(i).transform.position , listEnemyAlive.ElementAt(i).transform.rotation) as GameObject;
 				Singleton.Instance().SortLayerParticles(obj,"TextMesh",10);
 				
@@ -208,7 +208,7 @@ public class InitEnemy : MonoBehaviour {
 	
 	/// <summary>
 	/// Spawns one replacement at a random spawn point, subject to the map cap and the difficulty
-	/// total.
+	/// total. The total is checked again after the wait, as SetInitEnemy does.
 	/// </summary>
 	IEnumerator bornEnemy(){
 		GameObject getEnemy = enemy[Random.Range(0,enemy.Length)];
@@ -217,17 +217,17 @@ public class InitEnemy : MonoBehaviour {
 			if(listEnemyAlive.Count < GameContext.MAX_ENEMY_IN_MAP && GameContext.QUANTITY_ENEMY < GameContext.EASY_LEVEL){
 				Instantiate(appear, getPosEnemy.position, getPosEnemy.rotation);
 				yield return new WaitForSeconds(1f);
-				GameObject randEnemy =  Instantiate(getEnemy, getPosEnemy.position, getPosEnemy.rotation) as GameObject;
 				if(GameContext.QUANTITY_ENEMY < GameContext.EASY_LEVEL){
+				GameObject randEnemy =  Instantiate(getEnemy, getPosEnemy.position, getPosEnemy.rotation) as GameObject;
 					
 				Destroy(listAvatarEnemy.ElementAt(GameContext.QUANTITY_ENEMY));				
-				}
 				GameContext.QUANTITY_ENEMY++;
 				
 
 				randEnemy.name = getEnemy.name;
 				
 				listEnemyAlive.Add(randEnemy);
+				}
 			}
 		}
 
@@ -235,16 +235,16 @@ public class InitEnemy : MonoBehaviour {
 			if(listEnemyAlive.Count < GameContext.MAX_ENEMY_IN_MAP && GameContext.QUANTITY_ENEMY < GameContext.NORMAL_LEVEL){
 				Instantiate(appear, getPosEnemy.position, getPosEnemy.rotation);
 				yield return new WaitForSeconds(1f);
-				GameObject randEnemy =  Instantiate(getEnemy, getPosEnemy.position, getPosEnemy.rotation) as GameObject;
 				if(GameContext.QUANTITY_ENEMY < GameContext.NORMAL_LEVEL){
+				GameObject randEnemy =  Instantiate(getEnemy, getPosEnemy.position, getPosEnemy.rotation) as GameObject;
 					
 				Destroy(listAvatarEnemy.ElementAt(GameContext.QUANTITY_ENEMY));
-				}
 				GameContext.QUANTITY_ENEMY++;
 				
 				randEnemy.name = getEnemy.name;	
 				
 				listEnemyAlive.Add(randEnemy);
+				}
 			}
 		}
 
@@ -252,16 +252,16 @@ public class InitEnemy : MonoBehaviour {
 			if(listEnemyAlive.Count < GameContext.MAX_ENEMY_IN_MAP && GameContext.QUANTITY_ENEMY < GameContext.HARD_LEVEL){
 				Instantiate(appear, getPosEnemy.position, getPosEnemy.rotation);
 				yield return new WaitForSeconds(1f);
-				GameObject randEnemy =  Instantiate(getEnemy, getPosEnemy.position, getPosEnemy.rotation) as GameObject;
 				if(GameContext.QUANTITY_ENEMY < GameContext.HARD_LEVEL){
+				GameObject randEnemy =  Instantiate(getEnemy, getPosEnemy.position, getPosEnemy.rotation) as GameObject;
 					
 				Destroy(listAvatarEnemy.ElementAt(GameContext.QUANTITY_ENEMY));
-				}
 				GameContext.QUANTITY_ENEMY++;
 				
 				randEnemy.name = getEnemy.name;	
 				
 				listEnemyAlive.Add(randEnemy);
+				}
 			}
 		}
 		

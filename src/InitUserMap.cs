@@ -87,9 +87,8 @@ public class InitUserMap : MonoBehaviour {
 			
 			foreach(GameObject obj in touchList2){
 				Destroy(obj);
-				// Every object erased in this frame zeroes the single cell a,b instead of its own
-				// cell.
-				UserLevelMap.SetValueMatrix(a,b,0);
+				// Each erased tile zeroes its own cell, read back from where Start put that cell.
+				UserLevelMap.SetValueMatrix(13 - (int)Mathf.Round(obj.transform.position.y / 0.22f), (int)Mathf.Round(obj.transform.position.x / 0.22f) + 13, 0);
 				}
 			touchList2.Clear();
 			

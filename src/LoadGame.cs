@@ -5,13 +5,11 @@ public class LoadGame : MonoBehaviour
 	public GameObject fade;
 	void Start ()
 	{
-		
+		// Started once, so one fade in, one fade out and one scene load follow.
+		StartCoroutine(Wait());
 	}
 	void Update ()
 	{
-		// Update starts a new coroutine every frame, so fades and scene loads overlap until the
-		// scene changes.
-		StartCoroutine(Wait());
 	}
 	IEnumerator Wait()
 	{

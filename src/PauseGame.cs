@@ -14,7 +14,7 @@ public class PauseGame : MonoBehaviour
 	void Update ()
 	{
 		// Checked every frame, so the matching coroutine is started again on each frame while the
-		// state lasts.
+		// state lasts; replay and home clear their flags as their coroutines start.
 		if(GameContext.IS_PAUSE_GAME && fade)
 		{
 			StartCoroutine(waitToPause(0.2f));
@@ -59,6 +59,8 @@ public class PauseGame : MonoBehaviour
 	}
 	IEnumerator waitToRePlay()
 	{
+		// The flag is cleared at once, so Update starts this only once for each choice.
+		GameContext.IS_REPLAY_GAME=false;
 		Time.timeScale=1f;
 		fade.renderer.enabled=false;
 		iTween.ScaleTo(dialogPause,iTween.Hash("scale",new Vector3(0.5f,0.5f,1f),"time",0.2f,"speed",3f,"easetype",iTween.EaseType.spring,"oncompletetarget",gameObject));
@@ -70,11 +72,11 @@ public class PauseGame : MonoBehaviour
 		// Game state is reset after the doors have closed, right before the scene reloads.
 		GameContext.replay();
 		GameContext.reset();
-		GameContext.IS_REPLAY_GAME=false;
 		Application.LoadLevel("MainGame");
 	}
 	IEnumerator waitToHome()
 	{
+		GameContext.IS_HOME=false;
 		Time.timeScale=1f;
 		fade.renderer.enabled=false;
 		iTween.ScaleTo(dialogPause,iTween.Hash("scale",new Vector3(0.5f,0.5f,1f),"time",0.2f,"speed",3f,"easetype",iTween.EaseType.spring,"oncompletetarget",gameObject));
@@ -85,9 +87,6 @@ public class PauseGame : MonoBehaviour
 		yield return new WaitForSeconds(2.4f);	
 		GameContext.replay();
 		GameContext.reset();
-		// The flag is cleared only after the wait; until then Update keeps starting more of these
-		// coroutines.
-		GameContext.IS_HOME=false;
 		Application.LoadLevel("HomeScreen");
 	}
 	void FinishScale()

@@ -44,9 +44,8 @@ public class PlayerControl : MonoBehaviour {
         // right, and values in -180..180.
         float joyPositionAxis2Angle = move.Axis2Angle(true);
 
-        // Bounds are strict, so exactly 45, 130 or -130 matches no branch and the tank stays still
-        // that frame; the -135..-130 band matches both the down and the left branches, and left
-        // wins because it runs last.
+        // Bounds are strict, so exactly 45, -45, 130 or -130 matches no branch and the tank stays
+        // still that frame.
         if (-45f < joyPositionAxis2Angle && joyPositionAxis2Angle < 45f)
         {
             transform.rotation = Quaternion.Euler(0, 0, 0);
@@ -76,7 +75,7 @@ public class PlayerControl : MonoBehaviour {
             transform.rotation = Quaternion.Euler(0, 0, 180);
             gameObject.transform.Translate(Vector3.up * Time.deltaTime * speed);
         }
-        if (-135f < joyPositionAxis2Angle && joyPositionAxis2Angle < -45f)
+        if (-130f < joyPositionAxis2Angle && joyPositionAxis2Angle < -45f)
         {
             up = false;
             left = true;

@@ -87,7 +87,7 @@ public class Setting : MonoBehaviour {
 		if (GameContext.RESET_KEY_PREF) {
 			slider_volume.value = 1;
 			PlayerPrefs.SetFloat("sound value", 100);
-			uiToggle[0].startsActive = true;
+			uiToggle[0].value = true;
 			PlayerPrefs.SetInt("state level", 1);
 			GameContext.RESET_KEY_PREF = false;
 		}

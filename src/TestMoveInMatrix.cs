@@ -52,7 +52,7 @@ public class TestMoveInMatrix : MonoBehaviour {
         {
             for (j = 0; j < 13; j++)
             {
-                list.Add(new Vector3(j * 0.56f, i * 0.56f, 0f));
+                list.Add(new Vector3(j * 0.56f, -i * 0.56f, 0f));
 
                 GameObject bg2 = Instantiate(background2, new Vector3((j*0.56f+0.14f),(-i*0.56f-0.14f)), transform.rotation) as GameObject;
                 if (Level.mapEnemy[i, j] == 2)

@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class Yellow : MonoBehaviour {
     /// <summary>
-    /// Cleared when a tween starts and set again by FinishMove, so left, up and down cannot start a
-    /// new tween while one runs.
+    /// Cleared when a tween starts and set again by FinishMove, so no arrow can start a new tween
+    /// while one runs.
     /// </summary>
     bool isEnableMove = true;
 	// Use this for initialization
@@ -21,11 +21,11 @@ public class Yellow : MonoBehaviour {
         {
             if (transform.position.x < 6.72f)
             {
-                if (isMove(new Vector3(transform.position.x + 0.56f, transform.position.y)))
+                if (isMove(new Vector3(transform.position.x + 0.56f, transform.position.y)) && isEnableMove)
                 {
-                    // Right slides at 3 units per second toward a target recomputed every frame,
-                    // and does not use the isEnableMove gate.
-                    transform.position = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x + 0.56f, transform.position.y, 0), 3f * Time.deltaTime);
+                    iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(transform.position.x + 0.56f, transform.position.y), "time", 0.2f,
+                    "oncomplete", "FinishMove", "easetype", iTween.EaseType.linear));
+                    isEnableMove = false;
                 }
             }
         }

@@ -11,6 +11,7 @@ public class setPosJoystick : MonoBehaviour {
 		// Scales a 960-wide layout offset to 640 wide; e.g. x = 90 gives 60.
 		float ratio = 640.0f / 960.0f;
 		float posX = ej.JoystickPositionOffset.x * ratio;
+		ej.JoystickPositionOffset = new Vector2(posX, ej.JoystickPositionOffset.y);
 	}
 	
 	// Update is called once per frame

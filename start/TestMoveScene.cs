@@ -9,8 +9,8 @@ public static class TestMoveScene
 	public static void Build()
 	{
 		Grid("Map");
-		Make.Sprite("Tank Grass", null, 0.56f, 0.56f).AddComponent<grass>();
-		Make.Sprite("Tank Hero", null, 0.56f, 1.12f).AddComponent<Hero>();
+		Make.Sprite("Tank Grass", null, 0.56f, -1.12f).AddComponent<grass>();
+		Make.Sprite("Tank Hero", null, 0.56f, -0.56f).AddComponent<Hero>();
 		// Yellow steps on the coarse cells (0.14 + 0.56 j, -0.14 - 0.56 i), here right above the grid's blue tank at i 6, j 3.
 		Make.Sprite("Tank Yellow", null, 1.82f, -2.94f).AddComponent<Yellow>();
 		if (brick1 == null)

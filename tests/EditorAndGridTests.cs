@@ -100,10 +100,11 @@ public class EditorAndGridTests : TestBase, IDisposable
 	{
 		Load("TestMove");
 		Key(KeyCode.UpArrow, 1, 1.1f);
-		Assert.Equal(1.4f, At("Tank Hero").y, 3);
+		Assert.Equal(-0.28f, At("Tank Hero").y, 3);
 		Assert.Equal(-2.38f, At("Tank Yellow").y, 3);
 		Key(KeyCode.DownArrow, 1, 1.1f);
 		Key(KeyCode.DownArrow, 1, 1.1f);
+		Assert.Equal(-0.84f, At("Tank Hero").y, 3);  // down into the map
 		Assert.Equal(-2.94f, At("Tank Yellow").y, 3);  // the cell below holds the grid's blue tank
 		Key(KeyCode.LeftArrow);
 		Assert.Equal(90f, GameObject.Find("Tank Grass").transform.eulerAngles.z, 1);
@@ -134,8 +135,8 @@ public class EditorAndGridTests : TestBase, IDisposable
 	{
 		Load("TestMatrix");
 		Key(KeyCode.RightArrow);
-		Key(KeyCode.UpArrow);
-		Assert.Equal(new Vector3(0.36f, 0.36f, 0), At("marker"));
+		Key(KeyCode.DownArrow);
+		Assert.Equal(new Vector3(0.36f, -0.36f, 0), At("marker"));
 	}
 
 	[Fact]
@@ -154,7 +155,7 @@ public class EditorAndGridTests : TestBase, IDisposable
 	}
 
 	[Fact]
-	public void EraserZeroesTheLastBackgroundCellHitNotTheTilesOwn()
+	public void EraserZeroesTheErasedTilesOwnCell()
 	{
 		Load("Construction");
 		Click("btn_constructor_grass");
@@ -163,7 +164,7 @@ public class EditorAndGridTests : TestBase, IDisposable
 		Click("btn_constructor_clear");
 		Hold(4, 4);
 		Assert.Null(GameObject.Find("grass4 4"));
-		Assert.Equal(new[] { 3, 0 }, new[] { UserLevelMap.userMap[4, 4], UserLevelMap.userMap[8, 8] });
+		Assert.Equal(new[] { 0, 3 }, new[] { UserLevelMap.userMap[4, 4], UserLevelMap.userMap[8, 8] });
 	}
 
 	[Fact]
@@ -172,12 +173,14 @@ public class EditorAndGridTests : TestBase, IDisposable
 		Load("TestMove");
 		for (int i = 0; i < 3; i++) Key(KeyCode.LeftArrow, 1, 1.1f);
 		Assert.Equal(0f, At("Tank Hero").x, 3);  // the list's smallest x
+		for (int i = 0; i < 3; i++) Key(KeyCode.UpArrow, 1, 1.1f);
+		Assert.Equal(0f, At("Tank Hero").y, 3);  // the top row, where the map's tiles start
 		Key(KeyCode.RightArrow, 180, 1.2f);
 		Assert.InRange(At("Tank Grass").x, 6.72f, 7f);  // the last step starts below 6.72
-		Assert.InRange(At("Tank Yellow").x, 6.72f, 6.78f);
+		Assert.Equal(6.86f, At("Tank Yellow").x, 3);  // the last coarse cell, stepped onto whole
 		Load("TestMatrix");
 		Key(KeyCode.LeftArrow);
-		Key(KeyCode.DownArrow);
+		Key(KeyCode.UpArrow);
 		Assert.Equal(Vector3.zero, At("marker"));
 	}
 }

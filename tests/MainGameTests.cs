@@ -169,6 +169,37 @@ public class MainGameTests : TestBase
 	}
 
 	[Fact]
+	public void EnemyGoneThroughTheLowerBoundLeavesTheAliveListAndTheTotal()
+	{
+		Stage(1);
+		GameObject enemy = Enemy("Enemy1_white", 0.55f, 0.55f);
+		// The edge below the map that BaseClass looks for, under the enemy.
+		GameObject edge = new GameObject("Lower Edge");
+		edge.tag = "Bound2";
+		edge.transform.position = enemy.transform.position;
+		edge.AddComponent<Collider2D>().isTrigger = true;
+		EngineHost.RunFrames(1);
+		Assert.True(enemy == null);
+		Assert.Empty(Handle.listEnemyAlive);
+		Assert.Equal(19, GameContext.totalEnemy);
+	}
+
+	[Fact]
+	public void DeathsReportedTogetherBringNoMoreEnemiesThanTheTotal()
+	{
+		Stage(1);
+		GameContext.QUANTITY_ENEMY = 19;
+		for (int i = 0; i < 2; i++)
+		{
+			GameContext.ENEMY_IS_DEAD = true;
+			EngineHost.RunFrames(1);
+		}
+		EngineHost.RunSeconds(1.1f);
+		Assert.Equal(20, GameContext.QUANTITY_ENEMY);
+		Assert.Single(Handle.listEnemyAlive);
+	}
+
+	[Fact]
 	public void EnemiesDriveTurnAtBoundsAndWallsAndFire()
 	{
 		Stage(0);

@@ -52,6 +52,8 @@ public class PluginJobsTests : TestBase
 	public void JoystickTurnsTheTankThenDrivesItTheWayItFaces()
 	{
 		GameObject tank = Tank();
+		// setPosJoystick fits the joystick's 960-wide offset to 640.
+		Assert.Equal(new Vector2(60, 90), GameObject.Find("Joystick").GetComponent<EasyJoystick>().JoystickPositionOffset);
 		Vector3 start = tank.transform.position;
 		Joystick(90, 1);
 		Assert.Equal(270f, tank.transform.eulerAngles.z, 1);
@@ -62,21 +64,21 @@ public class PluginJobsTests : TestBase
 	}
 
 	[Fact]
-	public void JoystickBandEdgesMatchNoDirectionAndTheOverlapTurnsLeft()
+	public void JoystickBandEdgesMatchNoDirectionAndEveryOtherAngleOneDirection()
 	{
 		GameObject tank = Tank();
 		Vector3 start = tank.transform.position;
-		foreach (float edge in new[] { 45f, -45f, 130f })
+		foreach (float edge in new[] { 45f, -45f, 130f, -130f })
 		{
 			Joystick(edge, 1);
 		}
 		Assert.Equal(0f, tank.transform.eulerAngles.z, 1);
-		Joystick(-132, 1);  // both down and left run; left runs last
+		Joystick(-132, 1);  // down only
+		Assert.Equal(180f, tank.transform.eulerAngles.z, 1);
+		Joystick(-128, 1);
 		Assert.Equal(90f, tank.transform.eulerAngles.z, 1);
 		Joystick(131, 1);
 		Assert.Equal(180f, tank.transform.eulerAngles.z, 1);
-		Joystick(-130, 1);  // inside the left band (-135, -45)
-		Assert.Equal(90f, tank.transform.eulerAngles.z, 1);
 		Joystick(44, 1);
 		Assert.Equal(0f, tank.transform.eulerAngles.z, 1);
 		Assert.Equal(start, tank.transform.position);  // a frame toward a new direction only turns

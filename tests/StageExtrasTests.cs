@@ -108,6 +108,10 @@ public class StageExtrasTests : TestBase
 		Assert.Equal(alive, GameContext.NUMBER_ENEMY_IS_DEAD);
 		Assert.Equal(alive, GameContext.NUMBER_ENEMY_1 + GameContext.NUMBER_ENEMY_2 + GameContext.NUMBER_ENEMY_3 + GameContext.NUMBER_ENEMY_4);
 		Assert.Equal(20 - alive, GameContext.totalEnemy);
+		// A bomb while none is alive counts nobody.
+		PickUp("Bonus Time Bomb");
+		Assert.Equal(alive, GameContext.NUMBER_ENEMY_IS_DEAD);
+		Assert.Equal(20 - alive, GameContext.totalEnemy);
 		EngineHost.RunSeconds(3.5f);
 		Assert.NotEmpty(Enemies());
 	}
@@ -152,6 +156,10 @@ public class StageExtrasTests : TestBase
 		EngineHost.RunSeconds(0.5f);
 		Assert.False(GameContext.BONUS_ALARM_ENEMY);
 		Assert.NotEqual(at, Enemies()[0].transform.position);
+		// A freeze taken after the first has ended lasts its own ten seconds.
+		PickUp("Bonus Alarm Enemy");
+		EngineHost.RunSeconds(5);
+		Assert.True(GameContext.BONUS_ALARM_ENEMY);
 	}
 
 	[Fact]
@@ -160,6 +168,12 @@ public class StageExtrasTests : TestBase
 		Stage();
 		PickUp("Bonus Tank");
 		Assert.Equal(3, GameContext.NUMBER_PLAYER_ALIVE);
+		// An item that appears right on the tank is touched by the tank and its box at once: one life.
+		GameObject item = ((DrawMap)Object.FindObjectOfType(typeof(DrawMap))).listItemBonus.First(i => i.tag == "Bonus Tank");
+		Object.Instantiate(item, Tank().transform.position, Quaternion.identity);
+		EngineHost.RunFrames(1);
+		Assert.Empty(Items());
+		Assert.Equal(4, GameContext.NUMBER_PLAYER_ALIVE);
 	}
 
 	[Theory]
@@ -203,9 +217,14 @@ public class StageExtrasTests : TestBase
 	}
 
 	[Fact]
-	public void ShipEndsAfterTwentySeconds()
+	public void ShipTakenAgainAfterALostOneEndsTwentySecondsLater()
 	{
 		Stage();
+		PickUp("Bonus Ship");
+		GameObject ship = GameObject.FindWithTag("Ship");
+		Object.Instantiate(EnemyBullet(), ship.transform.position + Vector3.right * 0.35f, Quaternion.Euler(0, 0, 90));
+		EngineHost.RunSeconds(2);
+		Assert.False(GameContext.BONUS_SHIP);
 		PickUp("Bonus Ship");
 		EngineHost.RunSeconds(19.5f);
 		Assert.True(GameContext.BONUS_SHIP);
@@ -280,6 +299,10 @@ public class StageExtrasTests : TestBase
 		Assert.Equal(SoundManager.SOUND_ON, PlayerPrefs.GetInt("State Sound"));
 		SoundManager.PlaySound(clip);
 		Assert.Same(clip, EngineHost.LastClipPlayed);
+		// The next stage starts with sound on, so one press turns it off.
+		Load("MainGame");
+		Click("Button Sound");
+		Assert.Equal(SoundManager.SOUND_OFF, PlayerPrefs.GetInt("State Sound"));
 	}
 
 	[Fact]
@@ -309,6 +332,12 @@ public class StageExtrasTests : TestBase
 		Assert.Equal("Success Response:\n", fb.lastResponse);
 		fb.CallFBAPI("nothing");
 		Assert.StartsWith("Error Response:", fb.lastResponse);
+		// The logged-in user's picture is loaded into the caller's texture.
+		FB.Login("", result => { });
+		Texture2D picture = new Texture2D(2, 2);
+		fb.StartCoroutine(fb.GetUserProfilePhoto(picture));
+		EngineHost.RunFrames(1);
+		Assert.Equal(1, picture.width);
 	}
 
 	[Fact]

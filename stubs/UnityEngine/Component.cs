@@ -63,7 +63,15 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = EngineHost.FindMethod(GetType(), methodName);
-			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
+			Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
+			if (c != null) c.method = methodName;
+			return c;
+		}
+
+		// Stops this behaviour's coroutines that were started by that name.
+		public void StopCoroutine(string methodName)
+		{
+			foreach (var c in EngineHost.routines) if (c.owner == this && c.method == methodName) c.done = true;
 		}
 
 		public void StopAllCoroutines()
@@ -77,6 +85,7 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
+		internal string method;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal long frame;

@@ -90,8 +90,8 @@ namespace UnityEngine
 	// Blank pixels: nothing is drawn, so a read of the screen gives black.
 	public class Texture2D : Object
 	{
-		public int width { get; }
-		public int height { get; }
+		public int width { get; internal set; }
+		public int height { get; internal set; }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public void ReadPixels(Rect source, int destX, int destY) { }
@@ -131,6 +131,8 @@ namespace UnityEngine
 		public string url { get; }
 		public WWW(string url) { this.url = url; }
 		public Texture2D texture => new Texture2D(1, 1);
+		// The downloaded picture (blank here) replaces the texture's contents and size.
+		public void LoadImageIntoTexture(Texture2D tex) { tex.width = texture.width; tex.height = texture.height; }
 	}
 
 	public class WWWForm

@@ -140,6 +140,7 @@ namespace UnityEngine
 					destroyQueue.Remove(d);
 					if (d.obj is GameObject g) DestroyNow(g);
 					else if (d.obj is Component c && !(c is Transform)) DestroyComponent(c);
+					else if (!(d.obj is Component)) d.obj.destroyed = true;
 				}
 			if (pendingLoad != null)
 			{
