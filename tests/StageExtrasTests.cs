@@ -37,11 +37,13 @@ public class StageExtrasTests : TestBase
 		EngineHost.RunFrames(1);
 	}
 
+	static GameObject Item(string kind) => ((DrawMap)Object.FindObjectOfType(typeof(DrawMap))).listItemBonus.First(i => i.tag == kind);
+
 	// Lays that item just ahead of the tank and drives into it: its 500 points are added and shown once.
 	static void PickUp(string kind)
 	{
 		int score = GameContext.CURRENT_SCORE, shown = Shown("500");
-		GameObject tank = Tank(), item = ((DrawMap)Object.FindObjectOfType(typeof(DrawMap))).listItemBonus.First(i => i.tag == kind);
+		GameObject tank = Tank(), item = Item(kind);
 		Object.Instantiate(item, tank.transform.position + tank.transform.up * 0.45f, Quaternion.identity);
 		Drive(KeyCode.UpArrow, 0.2f);
 		Assert.Empty(Items());
@@ -169,8 +171,7 @@ public class StageExtrasTests : TestBase
 		PickUp("Bonus Tank");
 		Assert.Equal(3, GameContext.NUMBER_PLAYER_ALIVE);
 		// An item that appears right on the tank is touched by the tank and its box at once: one life.
-		GameObject item = ((DrawMap)Object.FindObjectOfType(typeof(DrawMap))).listItemBonus.First(i => i.tag == "Bonus Tank");
-		Object.Instantiate(item, Tank().transform.position, Quaternion.identity);
+		Object.Instantiate(Item("Bonus Tank"), Tank().transform.position, Quaternion.identity);
 		EngineHost.RunFrames(1);
 		Assert.Empty(Items());
 		Assert.Equal(4, GameContext.NUMBER_PLAYER_ALIVE);
