@@ -22,8 +22,6 @@ public class BaseClass : MonoBehaviour {
 	public AudioClip soundExplosion;
     bool isDead = false;
 
-    private static Dictionary<string, int> gd;
-
     /// <summary>
     /// Needs a parent transform, a parent Animator and a scene object named "Handle" with an
     /// InitEnemy component. If any of them is missing, the lookups here throw and the enemy never

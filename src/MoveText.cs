@@ -1,10 +1,8 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class MoveText : MonoBehaviour {
 	
 	public Transform target;
-	private static Dictionary<string, int> gf;
 	
 	
 	// Use this for initialization

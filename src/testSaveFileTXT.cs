@@ -1,12 +1,7 @@
 using UnityEngine;
-using System;
-using Object = UnityEngine.Object;
 /// <summary>
-/// Component with no fields or logic, only an empty constructor.
+/// Component with no fields or logic.
 /// </summary>
 public class testSaveFileTXT : MonoBehaviour
 {
-    public testSaveFileTXT()
-    {
-	}
 }

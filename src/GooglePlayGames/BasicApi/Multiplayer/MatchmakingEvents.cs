@@ -1,8 +1,5 @@
 namespace GooglePlayGames.BasicApi.Multiplayer
 {
-    using GooglePlayGames.BasicApi;
-    using System.Runtime.CompilerServices;
-
     /// <summary>
     /// Receives a turn-based match plus a flag on whether to launch it automatically.
     /// </summary>
