@@ -23,7 +23,7 @@ public class ButtonLevelScreen : MonoBehaviour {
 				i = 0;
 			GameContext.INDEX = (int)i + 1;
 			iTween.MoveTo(levels,iTween.Hash(
-				"x",(float)(-i * 10),
+				"x",-i * 10,
 				"time",0.5f,
 				"oncomplete","FinishMove",
 				"easetype",iTween.EaseType.linear,
@@ -44,7 +44,7 @@ public class ButtonLevelScreen : MonoBehaviour {
 			i = 3;
 		GameContext.INDEX = (int)i + 1;
 		iTween.MoveTo(levels,iTween.Hash(
-			"x",(float)(-i * 10),
+			"x",-i * 10,
 			"time",0.5f,
 			"oncomplete","FinishMove",
 			"easetype",iTween.EaseType.linear,

@@ -11,7 +11,7 @@ public class ControlAvatarEnemy : MonoBehaviour {
 	public void Start () {
 		// Ratio of the screen aspect to the 640x960 design aspect. Example: on 1280x720 it is
 		// (640*1280)/(960*720) ≈ 1.19; at the design size it is 1.
-		ratio = (float)(640 * Screen.width) / (float)(960 * Screen.height);
+		ratio = (float)(640 * Screen.width) / (960 * Screen.height);
 		int stateLevel = PlayerPrefs.GetInt("state level");
 		// Any state level other than 1, 2 or 3 draws no enemy counters.
 		switch (stateLevel) {

@@ -15,7 +15,7 @@ public class ControlDoor : MonoBehaviour {
 	void Start () {
 		myClip = gameObject.GetComponent<AudioSource>();
 		StartCoroutine (waitToOpenDoor(0.5f));
-		ratio = (float)(640 * Screen.width) / (float)(960 * Screen.height);
+		ratio = (float)(640 * Screen.width) / (960 * Screen.height);
 
 	}
 	

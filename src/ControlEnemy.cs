@@ -133,7 +133,7 @@ public class ControlEnemy : MonoBehaviour {
 		if(other.tag=="Bound2"){
 			Destroy(gameObject);
 			GameContext.NUMBER_ENEMY_IS_DEAD++;
-			UnityEngine.Debug.Log("Number enemy dead: "+GameContext.NUMBER_ENEMY_IS_DEAD);
+			Debug.Log("Number enemy dead: "+GameContext.NUMBER_ENEMY_IS_DEAD);
 			GameContext.ENEMY_IS_DEAD = true;
 		}
 		

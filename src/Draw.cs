@@ -18,7 +18,7 @@ public class Draw : MonoBehaviour {
 	
 	void Start ()
 	{
-        GameObject tmp_boss = GameObject.Instantiate(BOSS, posBoss.position, posBoss.rotation) as GameObject;
+        Instantiate(BOSS, posBoss.position, posBoss.rotation);
 
 		listOBj = new List<GameObject>();
 		touch = GameObject.Find("Main Camera").GetComponent<InitUserMap>();

@@ -76,7 +76,7 @@ public class DrawMap : MonoBehaviour {
 		if (GameContext.IS_BONUS) {
 			// Position and rotation are taken from two separate random picks, so they can come
 			// from different cells.
-			GameObject itemBonus = (GameObject)Instantiate(listItemBonus[UnityEngine.Random.Range(0, listItemBonus.Length)], listPosToBornItemBonus[ UnityEngine.Random.Range(0, listPosToBornItemBonus.Count) ].transform.position, listPosToBornItemBonus[ UnityEngine.Random.Range(0, listPosToBornItemBonus.Count) ].transform.rotation);
+			GameObject itemBonus = (GameObject)Instantiate(listItemBonus[Random.Range(0, listItemBonus.Length)], listPosToBornItemBonus[ Random.Range(0, listPosToBornItemBonus.Count) ].transform.position, listPosToBornItemBonus[ Random.Range(0, listPosToBornItemBonus.Count) ].transform.rotation);
 			listItemBonusActive.Add(itemBonus);
 			GameContext.IS_BONUS = false;
 		}
@@ -102,7 +102,7 @@ public class DrawMap : MonoBehaviour {
 	
 	private void IniOriginaltMap() {
 		
-		UnityEngine.Object.Instantiate(Boss, posBoss.position, posBoss.rotation);
+		Instantiate(Boss, posBoss.position, posBoss.rotation);
 		// Cells 26x26 run from -13 to 12, and +13 maps them to array indices 0 to 25. Row i goes
 		// down the screen (y = -i*0.22) and column j goes right. Tile codes: 1 brick, 2 water, 3
 		// grass, 4 stone, 5 brick2, 6 dust. Any other value leaves only the background.
@@ -136,7 +136,7 @@ public class DrawMap : MonoBehaviour {
 	private void InitUserMap() {
 		
 		
-		UnityEngine.Object.Instantiate(Boss, posBoss.position, posBoss.rotation);
+		Instantiate(Boss, posBoss.position, posBoss.rotation);
 		string map = PlayerPrefs.GetString ("UserMap");
 		Debug.Log ("string map: " + map);
 		int[] mapArray = Singleton.Instance ().ConverStringToIntArray (map);

@@ -90,7 +90,7 @@ public class InitEnemy : MonoBehaviour {
 			// After the bomb, the opening spawn sequence is run again to refill the map.
 			StartCoroutine(initEnemy());
 			GameContext.NUMBER_ENEMY_IS_DEAD+=numberEnemyAlive;
-			UnityEngine.Debug.Log("Number enemy dead: "+GameContext.NUMBER_ENEMY_IS_DEAD);
+			Debug.Log("Number enemy dead: "+GameContext.NUMBER_ENEMY_IS_DEAD);
 			GameContext.totalEnemy-=numberEnemyAlive;
 			print("total enemy "+GameContext.totalEnemy);
 			GameContext.BONUS_TIME_BOMB = false;

@@ -5,7 +5,7 @@ public class ScaleItem : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Same aspect ratio as ControlAvatarEnemy: about 1.19 at 1280x720.
-		float ratio = (float)(640 * Screen.width) / (float)(960 * Screen.height);
+		float ratio = (float)(640 * Screen.width) / (960 * Screen.height);
 		float wScale = transform.localScale.y * ratio;
 		float xR = transform.localPosition.x * ratio;
 		if (gameObject.tag != "Bound" && gameObject.tag != "button" && gameObject.tag != "Bound2") {

@@ -6,7 +6,7 @@ public class ScaleItem2 : MonoBehaviour {
 	void Awake() {
 		// This is the inverse of ScaleItem's ratio: the design aspect over the screen aspect. At
 		// 1280x720 it is about 0.84.
-		ratio = (float)(Screen.width * 960) / (float)(Screen.height * 640);
+		ratio = (float)(Screen.width * 960) / (Screen.height * 640);
 	}
 	// Use this for initialization
 	void Start () {

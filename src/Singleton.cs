@@ -54,8 +54,7 @@ public class Singleton {
 		int[] arr = new int[s.Length];
 		for (int i = 0; i < arr.Length; i++) {
 			int val;
-			string sOut = s[i];
-			if (Int32.TryParse(sOut, out val)) {
+			if (Int32.TryParse(s[i], out val)) {
 				arr[i] = val;
 			}
 		}

@@ -23,7 +23,7 @@ public class TestMoveInMatrix : MonoBehaviour {
         {
             for (j = 0; j < 26; j++)
             {
-                GameObject bg1 = Instantiate(background, new Vector3(j * 0.28f, -i * 0.28f, 0f), (this).transform.rotation) as GameObject;
+                GameObject bg1 = Instantiate(background, new Vector3(j * 0.28f, -i * 0.28f, 0f), transform.rotation) as GameObject;
 
                 // Codes 1, 2 and 4 add brick, grass and stone; any other code leaves only the
                 // background tile.

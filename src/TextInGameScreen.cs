@@ -13,7 +13,7 @@ public class TextInGameScreen : MonoBehaviour {
 		
 		// Ratio of the screen's aspect to a 960x640 base; e.g. 1136x640 gives 1136/960 ≈ 1.18, so
 		// x positions spread wider on longer screens.
-		float x = (float)(640 * Screen.width) / (float)(960 * Screen.height);
+		float x = (float)(640 * Screen.width) / (960 * Screen.height);
 		
 		float tempX = transform.localPosition.x * x;
 		

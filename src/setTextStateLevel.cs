@@ -10,7 +10,7 @@ public class setTextStateLevel : MonoBehaviour {
 		 textMesh.color = Color.yellow;
 		 // Screen aspect against a 960x640 layout; at 1136x640 the ratio is 727040 / 614400 ≈
 		 // 1.18, so x = 100 becomes about 118.
-		 float ratio = (float)(640 * Screen.width) / (float)(960 * Screen.height);
+		 float ratio = (float)(640 * Screen.width) / (960 * Screen.height);
 		 float posX = transform.localPosition.x * ratio;
 		 transform.localPosition = new Vector3(posX, transform.localPosition.y, 0.0f);
 		 // Order 2 on the "TextMesh" sorting layer keeps the text above lower orders on that
