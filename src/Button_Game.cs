@@ -104,16 +104,17 @@ public class Button_Game : MonoBehaviour {
                 break;
             case "Button Sound":
                 print("enable sound");
-                // The first press stores 1 (muted); the second press brings index to 2, stores 2
-                // and shows the on icon. SetSound loads only 1 as off, as SoundManager reads it.
+                // The first press stores SOUND_OFF; the second press brings index to 2, stores
+                // SOUND_ON and shows the on icon. SetSound loads only SOUND_OFF as off, as
+                // SoundManager reads it.
                 index++;
-                PlayerPrefs.SetInt("State Sound", 1);
+                PlayerPrefs.SetInt("State Sound", SoundManager.SOUND_OFF);
                 sr.sprite = sprSoundOff;
                 if (index == 2)
                 {
                    
                     index = 0;
-                    PlayerPrefs.SetInt("State Sound",2);
+                    PlayerPrefs.SetInt("State Sound",SoundManager.SOUND_ON);
                     sr.sprite = sprSoundOn;
                 }
                 break;

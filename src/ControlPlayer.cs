@@ -274,9 +274,8 @@ public class ControlPlayer : MonoBehaviour {
 
 
 	void MoveUp() {
-		// Direction codes match the DIRECTION_ constants: 0 up, 1 down, 2 left, 3 right.
-		if (currentDirection != 0) {
-			currentDirection = 0;
+		if (currentDirection != DIRECTION_UP) {
+			currentDirection = DIRECTION_UP;
 			ChangeEuler(0);
 		} else {
 			gameObject.transform.Translate(Vector3.up * Time.deltaTime * speed);
@@ -284,8 +283,8 @@ public class ControlPlayer : MonoBehaviour {
 	}
 
 	void MoveDown() {
-		if (currentDirection != 1) {
-			currentDirection = 1;
+		if (currentDirection != DIRECTION_DOWN) {
+			currentDirection = DIRECTION_DOWN;
 			ChangeEuler(180);
 		} else {
 			gameObject.transform.Translate(Vector3.up * Time.deltaTime * speed);
@@ -293,8 +292,8 @@ public class ControlPlayer : MonoBehaviour {
 	}
 
 	void MoveLeft() {
-		if (currentDirection != 2) {
-			currentDirection = 2;
+		if (currentDirection != DIRECTION_LEFT) {
+			currentDirection = DIRECTION_LEFT;
 			ChangeEuler(90);
 		} else {
 			gameObject.transform.Translate(Vector3.up * Time.deltaTime * speed);
@@ -302,8 +301,8 @@ public class ControlPlayer : MonoBehaviour {
 	}
 
 	void MoveRight() {
-		if (currentDirection != 3) {
-			currentDirection = 3;
+		if (currentDirection != DIRECTION_RIGHT) {
+			currentDirection = DIRECTION_RIGHT;
 			ChangeEuler(-90);
 		} else {
 			gameObject.transform.Translate(Vector3.up * Time.deltaTime * speed);

@@ -13,7 +13,7 @@ public class CrtlButtonSound : MonoBehaviour {
 		if (stateSound == 0) {
 			sound.SetActive(true);
 			soundMute.SetActive(false);
-		}else if (stateSound == 1) {
+		}else if (stateSound == SoundManager.SOUND_OFF) {
 			soundMute.SetActive(true);
 			sound.SetActive(false);
 		}
@@ -31,7 +31,7 @@ public class CrtlButtonSound : MonoBehaviour {
 				HomeScreenControl.Instance.PlayMusic();
 				Debug.Log("state sound is enalbe ");
 			}
-			else if(PlayerPrefs.GetInt("State Sound") == 1){
+			else if(PlayerPrefs.GetInt("State Sound") == SoundManager.SOUND_OFF){
 				soundMute.SetActive(true);
 				sound.SetActive(false);
 				HomeScreenControl.Instance.MuteMusic();

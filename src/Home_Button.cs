@@ -41,7 +41,7 @@ public class Home_Button : MonoBehaviour
                 iTween.ScaleTo(dialogExit, iTween.Hash("scale", new Vector3(1f, 1f, 1f), "time", .5f, "speed", 3f, "easetype", iTween.EaseType.spring));
                 break;
             case "Button_Sound":
-                PlayerPrefs.SetInt("State Sound",1);
+                PlayerPrefs.SetInt("State Sound",SoundManager.SOUND_OFF);
                 GameContext.IS_INSTANTIATE = true;
                 break;
             case "Button_Sound_Mute":
