@@ -54,9 +54,9 @@ public class Draw : MonoBehaviour {
 
 					// Flattens the grid to text, e.g. 0,0,1,... with one entry per cell, and saves
 					// it on each placement.
-					string abc = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
-					Debug.Log("matrix: "+abc);
-					PlayerPrefs.SetString("UserMap",abc);
+					string map = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
+					Debug.Log("matrix: "+map);
+					PlayerPrefs.SetString("UserMap",map);
 					PlayerPrefs.Save();
 					break;
 				case "grass":
@@ -64,9 +64,9 @@ public class Draw : MonoBehaviour {
 					tmp2.name = "grass"+e+" "+f;
 					UserLevelMap.SetValueMatrix(e,f,3);
 
-					string abc2 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
-					PlayerPrefs.SetString("UserMap",abc2);
-					Debug.Log("matrix2: "+abc2);
+					string map2 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
+					PlayerPrefs.SetString("UserMap",map2);
+					Debug.Log("matrix2: "+map2);
 					PlayerPrefs.Save();
 					break;
 				case "stone":
@@ -74,9 +74,9 @@ public class Draw : MonoBehaviour {
 					tmp3.name = "stone"+e+" "+f;
 					UserLevelMap.SetValueMatrix(e,f,4);
 
-					string abc3 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
-					PlayerPrefs.SetString("UserMap",abc3);
-					Debug.Log("matrix3: "+abc3);
+					string map3 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
+					PlayerPrefs.SetString("UserMap",map3);
+					Debug.Log("matrix3: "+map3);
 					PlayerPrefs.Save();
 					break;
 				case "water":
@@ -84,9 +84,9 @@ public class Draw : MonoBehaviour {
 					tmp4.name = "water"+e+" "+f;
 					UserLevelMap.SetValueMatrix(e,f,2);
 
-					string abc4 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
-					PlayerPrefs.SetString("UserMap",abc4);
-					Debug.Log("matrix4: "+abc4);
+					string map4 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray() );
+					PlayerPrefs.SetString("UserMap",map4);
+					Debug.Log("matrix4: "+map4);
 					PlayerPrefs.Save();
 					break;
 				case "dust":
@@ -94,9 +94,9 @@ public class Draw : MonoBehaviour {
 					tmp5.name = "dust"+e+" "+f;
 					UserLevelMap.SetValueMatrix(e,f,6);
 
-					string abc5 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray());
-					PlayerPrefs.SetString("UserMap",abc5);
-					Debug.Log("matrix5: "+abc5);
+					string map5 = string.Join(",", new List<int>(Singleton.Instance().ConvertMatrixToArray(UserLevelMap.userMap)).ConvertAll<string>( delegate(int i){return i.ToString();}).ToArray());
+					PlayerPrefs.SetString("UserMap",map5);
+					Debug.Log("matrix5: "+map5);
 					PlayerPrefs.Save();
 					break;
 				default:

@@ -63,8 +63,8 @@ public class DrawMap : MonoBehaviour {
 		}
 		// Bonus items spawn on any object tagged Background2, including ones placed outside this
 		// script.
-		GameObject[] al = GameObject.FindGameObjectsWithTag ("Background2");
-		foreach( GameObject go in al){
+		GameObject[] backgrounds = GameObject.FindGameObjectsWithTag ("Background2");
+		foreach( GameObject go in backgrounds){
 			this.listPosToBornItemBonus.Add( go );
 		}
 		
@@ -203,8 +203,8 @@ public class DrawMap : MonoBehaviour {
 	// draw stone replace brick
 	private void DrawStone2(){
 		// All brick2-tagged objects are gathered and destroyed, wherever they are.
-		GameObject[] gameObject = GameObject.FindGameObjectsWithTag ("brick2");
-		foreach( GameObject go in gameObject ){
+		GameObject[] bricks = GameObject.FindGameObjectsWithTag ("brick2");
+		foreach( GameObject go in bricks ){
 			this.listBrick2.Add( go );
 		}
 		for (int i = 0; i < listBrick2.Count; i++) {
@@ -222,8 +222,8 @@ public class DrawMap : MonoBehaviour {
 			}
 		}
 		// The new stones are collected by tag so DrawBrick2 can remove them later.
-		GameObject[] gameObjects = GameObject.FindGameObjectsWithTag ("stone2");
-		foreach( GameObject go in gameObjects){
+		GameObject[] stones = GameObject.FindGameObjectsWithTag ("stone2");
+		foreach( GameObject go in stones){
 			this.listStone2.Add( go );
 		}
 	}

@@ -72,13 +72,13 @@ public class SetText : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the first multiple of index at or above number, which with index 1 is the count
-    /// itself, e.g. 5 gives 5. index must be positive.
+    /// Returns the first multiple of step at or above number, which with step 1 is the count
+    /// itself, e.g. 5 gives 5. step must be positive.
     /// </summary>
-    private int test(int number, int index)
+    private int CountUpTo(int number, int step)
     {
         int sum = 0;
-        for (; sum < number; sum += index)
+        for (; sum < number; sum += step)
         {
 
         }
@@ -93,19 +93,19 @@ public class SetText : MonoBehaviour
     {
 
         yield return new WaitForSeconds(0.5f);
-        listTextMesh[0].text = "" + test(GameContext.NUMBER_ENEMY_1, 1);
+        listTextMesh[0].text = "" + CountUpTo(GameContext.NUMBER_ENEMY_1, 1);
         listTextMesh[5].text = "" + GameContext.NUMBER_ENEMY_1 * 100;
 
         yield return new WaitForSeconds(0.5f);
-        listTextMesh[1].text = "" + test(GameContext.NUMBER_ENEMY_2, 1);
+        listTextMesh[1].text = "" + CountUpTo(GameContext.NUMBER_ENEMY_2, 1);
         listTextMesh[6].text = "" + GameContext.NUMBER_ENEMY_2 * 200;
 
         yield return new WaitForSeconds(0.5f);
-        listTextMesh[2].text = "" + test(GameContext.NUMBER_ENEMY_3, 1);
+        listTextMesh[2].text = "" + CountUpTo(GameContext.NUMBER_ENEMY_3, 1);
         listTextMesh[7].text = "" + GameContext.NUMBER_ENEMY_3 * 300;
 
         yield return new WaitForSeconds(0.5f);
-        listTextMesh[3].text = "" + test(GameContext.NUMBER_ENEMY_4, 1);
+        listTextMesh[3].text = "" + CountUpTo(GameContext.NUMBER_ENEMY_4, 1);
         listTextMesh[8].text = "" + GameContext.NUMBER_ENEMY_4 * 400;
 
         yield return new WaitForSeconds(0.5f);

@@ -66,13 +66,13 @@ public class Statistic : MonoBehaviour {
     }
 
     /// <summary>
-    /// Counts up from 0 in steps of index and stops at the first value not below number. With index
-    /// 1 and a non-negative count it returns the count, e.g. test(7, 1) is 7. index must be
+    /// Counts up from 0 in steps of step and stops at the first value not below number. With step 1
+    /// and a non-negative count it returns the count, e.g. CountUpTo(7, 1) is 7. step must be
     /// positive.
     /// </summary>
-    private int test(int number, int index) {
+    private int CountUpTo(int number, int step) {
         int sum = 0;
-        for (; sum < number; sum += index) {
+        for (; sum < number; sum += step) {
             
         }
         return sum;
@@ -85,19 +85,19 @@ public class Statistic : MonoBehaviour {
     IEnumerator SetTextTotalEnemy() {
 
         yield return new WaitForSeconds(0.5f);
-        listTextMesh[0].text = "" + test(GameContext.NUMBER_ENEMY_1, 1);
+        listTextMesh[0].text = "" + CountUpTo(GameContext.NUMBER_ENEMY_1, 1);
         listTextMesh[5].text = "" + GameContext.NUMBER_ENEMY_1 * 100;
 
         yield return new WaitForSeconds(0.5f);
-        listTextMesh[1].text = "" + test(GameContext.NUMBER_ENEMY_2, 1);
+        listTextMesh[1].text = "" + CountUpTo(GameContext.NUMBER_ENEMY_2, 1);
         listTextMesh[6].text = "" + GameContext.NUMBER_ENEMY_2 * 200;
 
         yield return new WaitForSeconds(0.5f);
-        listTextMesh[2].text = "" + test(GameContext.NUMBER_ENEMY_3, 1);
+        listTextMesh[2].text = "" + CountUpTo(GameContext.NUMBER_ENEMY_3, 1);
         listTextMesh[7].text = "" + GameContext.NUMBER_ENEMY_3 * 300;
 
         yield return new WaitForSeconds(0.5f);
-        listTextMesh[3].text = "" + test(GameContext.NUMBER_ENEMY_4, 1);
+        listTextMesh[3].text = "" + CountUpTo(GameContext.NUMBER_ENEMY_4, 1);
         listTextMesh[8].text = "" + GameContext.NUMBER_ENEMY_4 * 400;
 
         yield return new WaitForSeconds(0.5f);

@@ -76,8 +76,8 @@ public class Yellow : MonoBehaviour {
 	}
     private bool isMove(Vector3 pos)
     {
-        GameObject[] game1 = GameObject.FindGameObjectsWithTag("blue");
-        foreach (GameObject g in game1)
+        GameObject[] blockers = GameObject.FindGameObjectsWithTag("blue");
+        foreach (GameObject g in blockers)
         {
             // Vector3 == allows only a tiny tolerance, so a blocker must sit on the exact cell
             // point, not just overlap it.
