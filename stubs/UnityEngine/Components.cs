@@ -32,7 +32,6 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 s) => new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, 0)), Vector3.forward);
 	}
 
-
 	public class Renderer : Component
 	{
 		public bool enabled = true;
